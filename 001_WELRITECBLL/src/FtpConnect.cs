@@ -114,17 +114,17 @@ namespace WELRITEC.BLL
                     switch (cii.CI_TransferDirection)
                     {
                         //只上传
-                        case TransferDirection.UpLoad:                            
+                        case TransferDirection.Upload:                            
                             // Upload walks from the local root. Download below walks from the
                             // remote root, so each direction starts from its own side.
                             ReadFtpFileAndCompareToUpLoad(cii.CI_LocalPath);
-                            lh.WriteLog("文件上传", "上传完成", EventResult.Success);
+                            lh.WriteLog("文件上传", "上传完成", EventResult.Succeed);
                             fh.ShowBalloontip("恭喜您,本次FTP上传同步顺利完成!",true);
                             break;
                         //只下载
-                        case TransferDirection.DownLoad:                            
+                        case TransferDirection.Download:                            
                             ReadFtpFileAndCompareToDownLoad(cii.CI_RemotePath);
-                            lh.WriteLog("文件下载", "下载完成", EventResult.Success);
+                            lh.WriteLog("文件下载", "下载完成", EventResult.Succeed);
                             fh.ShowBalloontip("恭喜您,本次FTP下载同步顺利完成!",true);
                             break;
                     }
@@ -133,7 +133,7 @@ namespace WELRITEC.BLL
             catch (Exception e)
             {
                 lh.WriteLog(e.Message);
-                lh.WriteLog("连接中断", e.Message, EventResult.Failure);
+                lh.WriteLog("连接中断", e.Message, EventResult.Fail);
                 // Any exception from the transfer ends the whole run, not only the current file.
                 // That includes a user stop if DealWithUserStop signals it by throwing.
                 fh.ShowBalloontip("FTP连接出现异常，同步被迫停止", false);
@@ -183,7 +183,7 @@ namespace WELRITEC.BLL
 
                     // In other copy modes a directory entry falls through to
                     // CompareToDoForDownLoad and is treated like a file.
-                    if (fs.FI_IsDirectory && aci.AC_CopyMode == CopyMode.CopySubDirectoryFile)
+                    if (fs.FI_IsDirectory && aci.AC_CopyMode == CopyMode.IncludeSubDirectory)
                     {
                         //切换到该目录
                         if (fh.chdir(fs.FI_Name))
@@ -254,7 +254,7 @@ namespace WELRITEC.BLL
 
                     // Recycle bin and System Volume Information folders are never recursed into.
                     // The name check ignores case, and spaces for the last one.
-                    if (fs.FI_IsDirectory && aci.AC_CopyMode == CopyMode.CopySubDirectoryFile && fs.FI_Name.ToLower() != "recycled" && fs.FI_Name.ToLower() != "recycler" && fs.FI_Name.ToLower().Replace(" ", "") != "systemvolumeinformation")
+                    if (fs.FI_IsDirectory && aci.AC_CopyMode == CopyMode.IncludeSubDirectory && fs.FI_Name.ToLower() != "recycled" && fs.FI_Name.ToLower() != "recycler" && fs.FI_Name.ToLower().Replace(" ", "") != "systemvolumeinformation")
                     {
                         //在FTP上创建文件夹
                         fh.mkdir(fs.FI_Name);
@@ -293,7 +293,7 @@ namespace WELRITEC.BLL
             string fileId = "";
 
             //如果是差异化同步
-            if (cii.CI_TransferMode == TransferMode.DiffSync)
+            if (cii.CI_TransferMode == TransferMode.Diffrent)
             {
                 lh.WriteLog("差异同步");
                 //如果数据库中该文件不存在信息
@@ -401,7 +401,7 @@ namespace WELRITEC.BLL
             //currentDir为包含CI_LocalPath的地址
 
             //如果是差异化同步
-            if (cii.CI_TransferMode == TransferMode.DiffSync)
+            if (cii.CI_TransferMode == TransferMode.Diffrent)
             {
                 lh.WriteLog("差异同步");
                 //如果数据库中该文件不存在信息

@@ -160,7 +160,7 @@ namespace WELRITEC.BLL
             catch (Exception ex)//别的异常
             {
                 lh.WriteLog(ex.Message);
-                lh.WriteLog("连接中断", ex.Message, EventResult.Failed);
+                lh.WriteLog("连接中断", ex.Message, EventResult.Fail);
                 notifyIcon.ShowBalloonTip(2000, cii.CI_Name, "FTP连接出现异常，数据清理被迫停止!", ToolTipIcon.Info);
             }
             finally

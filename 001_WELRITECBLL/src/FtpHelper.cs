@@ -111,7 +111,7 @@ namespace WELRITEC.BLL
             }
             catch //无法解析域名
             {
-                lh.WriteLog("解析地址", "无法解析服务器地址", EventResult.Failed);
+                lh.WriteLog("解析地址", "无法解析服务器地址", EventResult.Fail);
                 ShowBalloontip("无法解析服务器地址", false);
                 clientSocket.Close();
                 clientSocket = null;
@@ -126,7 +126,7 @@ namespace WELRITEC.BLL
             }
             catch //无法连接服务器
             {
-                lh.WriteLog("服务器连接", "服务器拒绝连接", EventResult.Failed);
+                lh.WriteLog("服务器连接", "服务器拒绝连接", EventResult.Fail);
                 ShowBalloontip("服务器拒绝连接", false);
                 clientSocket.Close();
                 clientSocket = null;
@@ -141,11 +141,11 @@ namespace WELRITEC.BLL
                 //220表示服务就绪,其他状态码表示出错
                 if (retValue != 220)
                 {
-                    lh.WriteLog("服务器连接", "连接失败", EventResult.Failed);
+                    lh.WriteLog("服务器连接", "连接失败", EventResult.Fail);
                     ShowBalloontip("服务器拒绝连接", false);
                     return false;
                 }
-                lh.WriteLog("服务器连接", "服务器连接成功", EventResult.Successful);
+                lh.WriteLog("服务器连接", "服务器连接成功", EventResult.Succeed);
                 ShowBalloontip("服务器连接成功", true);
                 ShowBalloontip("正在登陆FTP...", true);
                 if (login())
@@ -162,7 +162,7 @@ namespace WELRITEC.BLL
             }
             catch (Exception ex)
             {
-                lh.WriteLog("服务器连接", ex.Message, EventResult.Failed);
+                lh.WriteLog("服务器连接", ex.Message, EventResult.Fail);
                 return false;
             }
         }
@@ -196,7 +196,7 @@ namespace WELRITEC.BLL
                         if (reply_array2[j].Substring(0, 3) == "230" || reply_array2[j].Substring(0, 3) == "202")
                         {
                             chdir(cii.CI_RemotePath);
-                            lh.WriteLog("登陆", "登陆成功", EventResult.Successful);
+                            lh.WriteLog("登陆", "登陆成功", EventResult.Succeed);
                             return true;
                         }
                     }
@@ -461,7 +461,7 @@ namespace WELRITEC.BLL
                         {
                             readReply();
                         }
-                        lh.WriteLog("文件下载", remFileName, EventResult.Successful);
+                        lh.WriteLog("文件下载", remFileName, EventResult.Succeed);
                     }
                     catch
                     {
@@ -471,13 +471,13 @@ namespace WELRITEC.BLL
                         {
                             readReply();
                         }
-                        lh.WriteLog("文件下载", remFileName, EventResult.Failed);
+                        lh.WriteLog("文件下载", remFileName, EventResult.Fail);
                     }
                     return;
                 default:
                     cSocket.Close();
                     DeleteItemFromListView(cii.CI_Name);
-                    lh.WriteLog("文件下载", remFileName, EventResult.Failed);
+                    lh.WriteLog("文件下载", remFileName, EventResult.Fail);
                     return;
             }
         }
@@ -557,14 +557,14 @@ namespace WELRITEC.BLL
                             {
                                 readReply();
                             }
-                            lh.WriteLog("文件上传", remFileName, EventResult.Successful);
+                            lh.WriteLog("文件上传", remFileName, EventResult.Succeed);
                         }
                         catch
                         {
                             DeleteItemFromListView(cii.CI_Name);
                             cSocket.Shutdown(SocketShutdown.Both);
                             cSocket.Close();
-                            lh.WriteLog("文件上传", remFileName, EventResult.Failed);
+                            lh.WriteLog("文件上传", remFileName, EventResult.Fail);
                         }
                     }
                     else
@@ -582,7 +582,7 @@ namespace WELRITEC.BLL
                 default:
                     cSocket.Shutdown(SocketShutdown.Both);
                     cSocket.Close();
-                    lh.WriteLog("文件上传", remFileName, EventResult.Failed);
+                    lh.WriteLog("文件上传", remFileName, EventResult.Fail);
                     return;
             }
         }
@@ -741,7 +741,7 @@ namespace WELRITEC.BLL
                 }
                 catch (Exception err)
                 {
-                    lh.WriteLog("服务器未响应", "超时退出！" + err.Message, EventResult.Failed);
+                    lh.WriteLog("服务器未响应", "超时退出！" + err.Message, EventResult.Fail);
                     return "";
                 }
                 strT += Encoding.Default.GetString(receive, 0, iRx);

@@ -11,7 +11,7 @@ namespace WELRITEC.BLL
         {
             String nextHappenTime = "";
             // Only Auto and Manual give a value; any other start mode returns an empty string.
-            if (cii.CI_StartMode == StartMode.Auto)
+            if (cii.CI_StartMode == StartMode.AutoStart)
             {
                 switch (cii.CI_TimeMode)
                 {
@@ -21,7 +21,7 @@ namespace WELRITEC.BLL
                             nextHappenTime = dt.ToString();
                         }
                         break;
-                    case TimeMode.Timer:
+                    case TimeMode.TimeSpace:
                         {
                             // CI_TimeSpace must be "h:m:s" with three integer parts. Fewer parts
                             // throw IndexOutOfRangeException, and non-numbers throw
@@ -35,7 +35,7 @@ namespace WELRITEC.BLL
                     default: break;
                 }
             }
-            else if (cii.CI_StartMode == StartMode.Manual)
+            else if (cii.CI_StartMode == StartMode.HandStart)
             {
                 nextHappenTime = "手动";
             }
@@ -47,7 +47,7 @@ namespace WELRITEC.BLL
         {
             String nextHappenTime = "";
             // Any value other than 允许 shows "手动", even when the connection itself is Auto.
-            if (cii.CI_DataClearEnable == DataClearEnable.允许)
+            if (cii.CI_DataClearEnable == DataClearEnable.Enable)
             {
                 // The clear schedule uses the connection's CI_TimeMode, so CI_DataClearTime is
                 // read as a time point or an interval depending on that mode.
@@ -59,7 +59,7 @@ namespace WELRITEC.BLL
                             nextHappenTime = dt.ToString();
                         }
                         break;
-                    case TimeMode.Timer:
+                    case TimeMode.TimeSpace:
                         {
                             string[] timeSpans = cii.CI_DataClearTime.Split(':');
                             DateTime dt = DateTime.Now;

@@ -141,19 +141,19 @@ namespace WELRITEC.BLL
             // An entry is kept when the mode is Both, or when the mode matches the result
             // (OnlySuccess with Success, OnlyFailed with Failed). Any other pairing is dropped.
             bool flag = false;
-            if ((er == EventResult.Success) && (aci.AC_LogMode == LogMode.OnlySuccess))
+            if ((er == EventResult.Succeed) && (aci.AC_LogMode == LogMode.OnlyLogRightInfo))
             {
                 flag = true;
             }
             else
             {
-                if ((er == EventResult.Failed) && (aci.AC_LogMode == LogMode.OnlyFailed))
+                if ((er == EventResult.Fail) && (aci.AC_LogMode == LogMode.OnlyLogWrongInfo))
                 {
                     flag = true;
                 }
                 else
                 {
-                    if (aci.AC_LogMode == LogMode.Both)
+                    if (aci.AC_LogMode == LogMode.LogRightAndWrongInfo)
                     {
                         flag = true;
                     }

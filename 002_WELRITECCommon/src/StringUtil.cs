@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 
 namespace WELRITEC.Common {
     public class StringUtil {
@@ -23,10 +24,11 @@ namespace WELRITEC.Common {
                 if (dateTimes.Length == 1) {// 只有日期
                     reval = dateTimes[0] + " 00:00:00";
                 } else {// 有日期及时间
-                    String[] dates = dateTimes[0].Split(new char[] { '-' });
+                    String[] dates = dateTimes[0].Split(new char[] { '-', '/' });
                     for (int i = 0; i < dates.Length; i++) {
-                        // Each part is padded to two digits, e.g. "2020-1-5 8:3" becomes
-                        // "2020-01-05 08:03:00"; four-digit years are unchanged.
+                        // Each part is padded to two digits and joined with '-', e.g. "2020-1-5 8:3"
+                        // or "2020/1/5 8:3" becomes "2020-01-05 08:03:00"; four-digit years are
+                        // unchanged.
                         reval = reval + BuildDateTime_Sub(dates[i]) + (i == dates.Length - 1 ? "" : "-");
                     }
                     reval += " ";
@@ -44,6 +46,21 @@ namespace WELRITEC.Common {
                 }
             }
             return reval;
+        }
+
+        /// <summary>
+        /// 输出实体的所有公共属性及其值
+        /// </summary>
+        /// <param name="obj">实体</param>
+        /// <returns>类名[属性=值, ...]</returns>
+        public static string ToString(object obj) {
+            if (obj == null) return "null";
+            String reval = "";
+            foreach (PropertyInfo pi in obj.GetType().GetProperties()) {
+                if (pi.GetIndexParameters().Length > 0) continue;
+                reval += (reval.Length == 0 ? "" : ", ") + pi.Name + "=" + pi.GetValue(obj, null);
+            }
+            return obj.GetType().Name + "[" + reval + "]";
         }
 
         private static String BuildDateTime_Sub(String dt) {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using WELRITEC.Exception;
 using WELRITEC.Entity;
 

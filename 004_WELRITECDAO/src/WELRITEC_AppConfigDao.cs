@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using NHibernate;
-using NHibernate.Expression;
+using NHibernate.Criterion;
 using WELRITEC.Exception;
 using WELRITEC.Entity;
 using log4net;

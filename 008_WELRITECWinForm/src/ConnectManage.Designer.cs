@@ -113,8 +113,8 @@ namespace WELRITEC.WinForm
             this.imageList1.ImageSize = new System.Drawing.Size(16, 16);
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
             this.imageList1.Images.AddRange(new System.Drawing.Image[] {
-            global::WELRITEC.WinForm.Properties.Resources.Migwiz001,
-            global::WELRITEC.WinForm.Properties.Resources.Magnify001});
+            global::WELRITEC.WinForm.Properties.Resources.Migwiz_001,
+            global::WELRITEC.WinForm.Properties.Resources.Magnify_001});
             this.imageList1.Images.SetKeyName(0, "conn.ico");
             this.imageList1.Images.SetKeyName(1, "Migwiz 001.ico");
             // 

@@ -348,12 +348,12 @@ namespace WELRITEC.WinForm
                 }
                 switch (currentEditModel.CI_TransferDirection)
                 {
-                    case TransferDirection.download:
+                    case TransferDirection.Download:
                         {
                             this.radioButton_DownLoad.Checked = true;
                             break;
                         }
-                    case TransferDirection.upload:
+                    case TransferDirection.Upload:
                         {
                             this.radioButton_UpLoad.Checked = true;
                             break;
@@ -361,12 +361,12 @@ namespace WELRITEC.WinForm
                 }
                 switch (currentEditModel.CI_TransferMode)
                 {
-                    case TransferMode.partial:
+                    case TransferMode.Diffrent:
                         {
                             this.radioButton_DiffrentTransfer.Checked = true;
                             break;
                         }
-                    case TransferMode.all:
+                    case TransferMode.Complete:
                         {
                             this.radioButton_CompleteTransfer.Checked = true;
                             break;
@@ -374,7 +374,7 @@ namespace WELRITEC.WinForm
                 }
                 switch (currentEditModel.CI_TimeMode)
                 {
-                    case TimeMode.timePoint:
+                    case TimeMode.TimePoint:
                         {
                             this.radioButton_TimePoint.Checked = true;
                             // Called directly because the radio button may already be checked, in
@@ -383,7 +383,7 @@ namespace WELRITEC.WinForm
                             this.radioButton_TimePoint_CheckedChanged(null, null);
                             break;
                         }
-                    case TimeMode.timeSpace:
+                    case TimeMode.TimeSpace:
                         {
                             this.radioButton_TimeSpace.Checked = true;
                             this.radioButton_TimeSpace_CheckedChanged(null, null);
@@ -392,7 +392,7 @@ namespace WELRITEC.WinForm
                 }
                 switch (currentEditModel.CI_StartMode)
                 {
-                    case StartMode.AuotStart:
+                    case StartMode.AutoStart:
                         {
                             this.radioButton_StartMode_AutoStart.Checked = true;
                             break;
@@ -406,12 +406,12 @@ namespace WELRITEC.WinForm
 
                 switch (currentEditModel.CI_DataClearEnable)
                 {
-                    case DataClearEnable.Open:
+                    case DataClearEnable.Enable:
                         {
                             this.checkBox_DataClear.Checked = true;
                             break;
                         }
-                    case DataClearEnable.Close:
+                    case DataClearEnable.Disable:
                         {
                             this.checkBox_DataClear.Checked = false;
                             break;
@@ -511,14 +511,14 @@ namespace WELRITEC.WinForm
                     // mode, each as "HH:mm:ss".
                     currentEditModel.CI_TimePoint = this.comboBox_TimePoint_Hour.Text+":"+this.comboBox_TimePoint_Minute.Text+":"+this.comboBox_TimePoint_Second.Text;
                     currentEditModel.CI_TimeSpace = this.comboBox_TimeSpace_Hour.Text + ":" + this.comboBox_TimeSpace_Minute.Text + ":" + this.comboBox_TimeSpace_Second.Text;
-                    currentEditModel.CI_TransferDirection = this.radioButton_UpLoad.Checked ? TransferDirection.upload : TransferDirection.download;
-                    currentEditModel.CI_TransferMode = this.radioButton_DiffrentTransfer.Checked ? TransferMode.partial : TransferMode.all;
-                    currentEditModel.CI_StartMode = this.radioButton_StartMode_AutoStart.Checked ? StartMode.AuotStart : StartMode.HandStart;
-                    currentEditModel.CI_TimeMode = this.radioButton_TimePoint.Checked?TimeMode.timePoint:TimeMode.timeSpace;
+                    currentEditModel.CI_TransferDirection = this.radioButton_UpLoad.Checked ? TransferDirection.Upload : TransferDirection.Download;
+                    currentEditModel.CI_TransferMode = this.radioButton_DiffrentTransfer.Checked ? TransferMode.Diffrent : TransferMode.Complete;
+                    currentEditModel.CI_StartMode = this.radioButton_StartMode_AutoStart.Checked ? StartMode.AutoStart : StartMode.HandStart;
+                    currentEditModel.CI_TimeMode = this.radioButton_TimePoint.Checked?TimeMode.TimePoint:TimeMode.TimeSpace;
                     currentEditModel.CI_StoreTime = StringUtil.BuildDateTime(DateTime.Now.ToString());
                     // At creation, the last run time equals the store time.
                     currentEditModel.CI_LastRunTime =currentEditModel.CI_StoreTime;
-                    currentEditModel.CI_DataClearEnable = this.checkBox_DataClear.Checked?DataClearEnable.Open:DataClearEnable.Close;
+                    currentEditModel.CI_DataClearEnable = this.checkBox_DataClear.Checked?DataClearEnable.Enable:DataClearEnable.Disable;
                     currentEditModel.CI_DataClearTime = this.comboBox_DataClear_Hour.Text + ":" + this.comboBox_DataClear_Minute.Text + ":" + this.comboBox_DataClear_Second.Text;
                     WELRITEC.BLL.WELRITEC_ConnectInfo.Instance.Add(currentEditModel);
                     MessageBox.Show("保存成功!");
@@ -547,11 +547,11 @@ namespace WELRITEC.WinForm
                     currentEditModel.CI_RemotePath = this.textBox_RemotePath.Text;
                     currentEditModel.CI_TimePoint = this.comboBox_TimePoint_Hour.Text + ":" + this.comboBox_TimePoint_Minute.Text + ":" + this.comboBox_TimePoint_Second.Text;
                     currentEditModel.CI_TimeSpace = this.comboBox_TimeSpace_Hour.Text + ":" + this.comboBox_TimeSpace_Minute.Text + ":" + this.comboBox_TimeSpace_Second.Text;
-                    currentEditModel.CI_TransferDirection = this.radioButton_UpLoad.Checked ? TransferDirection.upload : TransferDirection.download;
-                    currentEditModel.CI_TransferMode = this.radioButton_DiffrentTransfer.Checked ? TransferMode.partial : TransferMode.all;
-                    currentEditModel.CI_StartMode = this.radioButton_StartMode_AutoStart.Checked?StartMode.AuotStart:StartMode.HandStart;
-                    currentEditModel.CI_TimeMode = this.radioButton_TimePoint.Checked?TimeMode.timePoint:TimeMode.timeSpace;
-                    currentEditModel.CI_DataClearEnable = this.checkBox_DataClear.Checked ? DataClearEnable.Open : DataClearEnable.Close;
+                    currentEditModel.CI_TransferDirection = this.radioButton_UpLoad.Checked ? TransferDirection.Upload : TransferDirection.Download;
+                    currentEditModel.CI_TransferMode = this.radioButton_DiffrentTransfer.Checked ? TransferMode.Diffrent : TransferMode.Complete;
+                    currentEditModel.CI_StartMode = this.radioButton_StartMode_AutoStart.Checked?StartMode.AutoStart:StartMode.HandStart;
+                    currentEditModel.CI_TimeMode = this.radioButton_TimePoint.Checked?TimeMode.TimePoint:TimeMode.TimeSpace;
+                    currentEditModel.CI_DataClearEnable = this.checkBox_DataClear.Checked ? DataClearEnable.Enable : DataClearEnable.Disable;
                     currentEditModel.CI_DataClearTime = this.comboBox_DataClear_Hour.Text + ":" + this.comboBox_DataClear_Minute.Text + ":" + this.comboBox_DataClear_Second.Text;
                     WELRITEC.BLL.WELRITEC_ConnectInfo.Instance.Update(currentEditModel);
                     MessageBox.Show("保存成功!");

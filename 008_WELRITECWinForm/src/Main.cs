@@ -9,13 +9,16 @@ using System.Text.RegularExpressions;
 using System.Net.Sockets;
 using System.Net;
 using System.IO;
+using System.Collections.Generic;
+using WELRITEC.BLL;
+using WELRITEC.Model;
 namespace WELRITEC.WinForm
 {
     /// <summary>
     /// Main window. It keeps saved connections in conns.data and the activity log in log.data, both
     /// next to the executable. A transfer runs on a worker thread, one per started connection.
     /// </summary>
-    public class Form1 : System.Windows.Forms.Form
+    public class Main : System.Windows.Forms.Form
     {
         private int currentlisten = 0;
         private int maxlisten = 2;
@@ -54,6 +57,10 @@ namespace WELRITEC.WinForm
         private string _Cipmunber1;
         private string _Cipmunber2;
         private Regex reg;
+        /// <summary>
+        /// 应用配置记录，交给每次同步和数据清理
+        /// </summary>
+        private WELRITEC_AppConfigInfo appConfig;
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.ColumnHeader columnHeader1;
         private System.Windows.Forms.ColumnHeader columnHeader2;
@@ -127,7 +134,7 @@ namespace WELRITEC.WinForm
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
         private System.Windows.Forms.ToolStripMenuItem 关于我们ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 站点ToolStripMenuItem;
-        public Form1()
+        public Main()
         {
             InitializeComponent();
         }
@@ -574,8 +581,8 @@ namespace WELRITEC.WinForm
         /// <param name="e"></param>
         private void clientToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            newconn.GetForm1(this);
-            newconn Newconn = new newconn();
+            ConnectManage.SetOuterForm(this);
+            ConnectManage Newconn = new ConnectManage();
             Newconn.ShowDialog();
         }
         /// <summary>
@@ -706,6 +713,76 @@ namespace WELRITEC.WinForm
                 fs.Close();
                 retr.Shutdown(SocketShutdown.Both);
                 retr.Close();
+            }
+        }
+        /// <summary>
+        /// 从数据库绑定连接列表，子项顺序与FtpShare.BuildModelFromListViewItem一致
+        /// </summary>
+        public void BindConnectInfo()
+        {
+            // A row whose sync (2) or data clear (5) is running is kept as it is, since its run
+            // still writes to that row.
+            Dictionary<string, ListViewItem> running = new Dictionary<string, ListViewItem>();
+            foreach (ListViewItem item in listView1.Items)
+            {
+                if (item.SubItems[2].Text == "1" || item.SubItems[5].Text == "1")
+                {
+                    running[item.SubItems[9].Text] = item;
+                }
+            }
+            listView1.Items.Clear();
+            foreach (WELRITEC_ConnectInfoInfo cii in WELRITEC_ConnectInfo.Instance.FindAll())
+            {
+                if (running.ContainsKey(cii.CI_ID))
+                {
+                    listView1.Items.Add(running[cii.CI_ID]);
+                    continue;
+                }
+                listView1.Items.Add(new ListViewItem(new string[] { cii.CI_Name, cii.CI_IP, "0", FtpShare.GetNextHappenTime(cii), cii.CI_LastRunTime,
+                    "0", FtpShare.GetNextDataClearHappenTime(cii), cii.CI_DataClearTime, ((int)cii.CI_DataClearEnable).ToString(), cii.CI_ID,
+                    cii.CI_FileFilter, cii.CI_LocalPath, cii.CI_LoginName, cii.CI_LoginPwd, cii.CI_Port.ToString(), cii.CI_RemotePath,
+                    ((int)cii.CI_StartMode).ToString(), cii.CI_StoreTime, ((int)cii.CI_TimeMode).ToString(), cii.CI_TimePoint, cii.CI_TimeSpace,
+                    ((int)cii.CI_TransferDirection).ToString(), ((int)cii.CI_TransferMode).ToString() }));
+            }
+        }
+        /// <summary>
+        /// 在后台线程中同步一个未运行的连接
+        /// </summary>
+        private void RunConnectInfo(ListViewItem item)
+        {
+            if (item.SubItems[2].Text == "1")
+            {
+                return;
+            }
+            item.SubItems[2].Text = "1";
+            WELRITEC_ConnectInfoInfo cii = FtpShare.BuildModelFromListViewItem(item);
+            FtpHelper.currentStopConnectId = FtpHelper.currentStopConnectId.Replace(cii.CI_ID + "|", "");
+            _Tconnect = new Thread(new ParameterizedThreadStart(new FtpConnect().BeginConnectFtp));
+            _Tconnect.IsBackground = true;
+            _Tconnect.Start(new object[] { appConfig, cii, item, notifyIcon1, listView1, listView2 });
+        }
+        /// <summary>
+        /// 删除连接及其文件记录和日志
+        /// </summary>
+        private void DeleteConnectInfo(string cid)
+        {
+            WELRITEC_ConnectInfoInfo cii = new WELRITEC_ConnectInfoInfo();
+            cii.CI_ID = cid;
+            WELRITEC_ConnectInfo.Instance.Delete(cii);
+            WELRITEC_FileInfo.Instance.DeleteFileInfo(cid);
+            WELRITEC_LogInfo.Instance.DeleteByConnectID(cid);
+            BindConnectInfo();
+        }
+        /// <summary>
+        /// 显示日志，cid为空时显示全部
+        /// </summary>
+        private void ShowLogInfo(string cid)
+        {
+            LogForm a = new LogForm();
+            a.Show();
+            foreach (WELRITEC_LogInfoInfo lii in (cid == "" ? WELRITEC_LogInfo.Instance.FindAll() : WELRITEC_LogInfo.Instance.FindByConnectID(cid)))
+            {
+                a.listView2.Items.Add(new ListViewItem(new string[] { lii.WELRITEC_ConnectInfoInfo.CI_Name, lii.LI_Time, lii.LI_EventType, lii.LI_EventDes, lii.LI_EventResult == EventResult.Succeed ? "成功" : "失败" }));
             }
         }
         /// <summary>
@@ -1410,7 +1487,7 @@ namespace WELRITEC.WinForm
             // directly. This turns off the cross-thread check that WinForms otherwise applies when
             // a debugger is attached.
             Control.CheckForIllegalCrossThreadCalls = false;
-            connbind();//绑定连接
+            BindConnectInfo();//绑定连接
         }
         /// <summary>
         /// 窗体开始最小化事件
@@ -1686,7 +1763,7 @@ namespace WELRITEC.WinForm
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Main));
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
             this.panel2 = new System.Windows.Forms.Panel();
             this.panel4 = new System.Windows.Forms.Panel();
@@ -2506,7 +2583,7 @@ namespace WELRITEC.WinForm
                 }
                 if (e.ColumnIndex == 0)
                 {
-                    ComponentResourceManager myResources = new ComponentResourceManager(typeof(Form1));
+                    ComponentResourceManager myResources = new ComponentResourceManager(typeof(Main));
                     Image img = WELRITEC.WinForm.Properties.Resources.Migwiz_001;
                     Rectangle r2 = new Rectangle(e.Bounds.X + 5, e.Bounds.Y, e.Bounds.Height + 4, e.Bounds.Height);
                     e.Graphics.DrawImage(img, r2);
@@ -2522,7 +2599,7 @@ namespace WELRITEC.WinForm
                 {
                          if (e.SubItem.Text.Trim()=="1")//绘制列表2
                         {
-                            ComponentResourceManager myResources = new ComponentResourceManager(typeof(Form1));
+                            ComponentResourceManager myResources = new ComponentResourceManager(typeof(Main));
                             Image img = WELRITEC.WinForm.Properties.Resources.start;
                             Rectangle r2 = new Rectangle(e.SubItem.Bounds.X + 5, e.SubItem.Bounds.Y, e.SubItem.Bounds.Height, e.SubItem.Bounds.Height);
                             
@@ -2531,7 +2608,7 @@ namespace WELRITEC.WinForm
                         }
                         else
                         {
-                            ComponentResourceManager myResources = new ComponentResourceManager(typeof(Form1));
+                            ComponentResourceManager myResources = new ComponentResourceManager(typeof(Main));
                             Image img = WELRITEC.WinForm.Properties.Resources.stop;
                             Rectangle r2 = new Rectangle(e.SubItem.Bounds.X + 5, e.SubItem.Bounds.Y, e.SubItem.Bounds.Height, e.SubItem.Bounds.Height);
                             e.Graphics.DrawImage(img, r2);
@@ -2819,16 +2896,6 @@ namespace WELRITEC.WinForm
             return port1 * 256 + port2;
         }
         /// <summary>
-        /// 调用服务器设置窗口
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void serverToolStripMenuItem_Click(object sender, EventArgs e)
-        {
-            server a=new server ();
-            a.ShowDialog();
-        }
-        /// <summary>
         /// 日志显示
         /// </summary>
         /// <param name="conn"></param>
@@ -2924,6 +2991,8 @@ namespace WELRITEC.WinForm
             _logsize = a.logsize;
             _kb = a.LogSizeLimit;
             _appchild = a.appchild;
+            FtpHelper.currentStopConnectId = "";
+            appConfig = WELRITEC_AppConfig.Instance.GetAppConfig();
             // Random.Next has an exclusive upper bound, so the high byte is 4–254 and the low byte
             // is 0–254. The first port from Clientport is therefore at least 4*256 = 1024.
             _Cipmunber1 = new Random().Next(4, 255).ToString();
@@ -2943,12 +3012,16 @@ namespace WELRITEC.WinForm
                 // both sides are parsed from strings with the same one-second precision.
                 if (item.SubItems[3].Text != "手动" && Convert.ToDateTime(item.SubItems[3].Text.Trim()) <=Convert.ToDateTime (toolStripStatusLabel1.Text.Trim()))
                 {
-                    // Beginconnect works on whichever row is focused, so the due row is focused
-                    // before the thread starts.
-                    item.Focused = true;
-                    _Tconnect = new Thread(new ThreadStart(Beginconnect));
-                    _Tconnect.Start();
+                    RunConnectInfo(item);
+                }
+                // Sub-item 6 is the next data clear and 5 its running flag; records stored before
+                // now are outdated.
+                if (item.SubItems[6].Text != "手动" && item.SubItems[5].Text != "1" && Convert.ToDateTime(item.SubItems[6].Text.Trim()) <= Convert.ToDateTime(toolStripStatusLabel1.Text.Trim()))
+                {
+                    item.SubItems[5].Text = "1";
+                    _Tconnect = new Thread(new ParameterizedThreadStart(new FtpDataClear().DelOutTimeData));
                     _Tconnect.IsBackground = true;
+                    _Tconnect.Start(new object[] { appConfig, FtpShare.BuildModelFromListViewItem(item), item, notifyIcon1, listView1, listView2, DateTime.Now.ToString() });
                 }
             }
         }
@@ -2961,10 +3034,13 @@ namespace WELRITEC.WinForm
         {
             // Any earlier stop request is cleared before starting, or the new run would stop at
             // its first check.
-            stopconn = "";
-            _Tconnect = new Thread(new ThreadStart(Beginconnect));
-            _Tconnect.Start();
-            _Tconnect.IsBackground = true;
+            foreach (ListViewItem item in listView1.Items)
+            {
+                if (item.Focused)
+                {
+                    RunConnectInfo(item);
+                }
+            }
         }
         /// <summary>
         /// 删除按钮
@@ -2985,7 +3061,7 @@ namespace WELRITEC.WinForm
                     }
                     else if(MessageBox.Show ("确认要删除"+item.SubItems[0].Text+"?","提示",MessageBoxButtons.YesNo,MessageBoxIcon.Question )==DialogResult.Yes )
                     {
-                        deleconn(item.SubItems[0].Text);
+                        DeleteConnectInfo(item.SubItems[9].Text);
                     }
                 }
             }
@@ -2997,7 +3073,7 @@ namespace WELRITEC.WinForm
         /// <param name="e"></param>
         private void toolStripButton3_Click(object sender, EventArgs e)
         {
-            connbind();
+            BindConnectInfo();
         }
         /// <summary>
         /// 查看日志
@@ -3006,7 +3082,7 @@ namespace WELRITEC.WinForm
         /// <param name="e"></param>
         private void toolStripButton4_Click(object sender, EventArgs e)
         {
-                showlog("");
+                ShowLogInfo("");
         }
         /// <summary>
         /// 清空日志
@@ -3017,7 +3093,7 @@ namespace WELRITEC.WinForm
         {
             if (MessageBox.Show("是否删除全部日志记录", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                dellog("");
+                WELRITEC_LogInfo.Instance.DeleteByConnectID("");
             }
         }
         /// <summary>
@@ -3310,7 +3386,7 @@ namespace WELRITEC.WinForm
             {
                 if (item.Focused)
                 {
-                    showlog(item.SubItems[0].Text);
+                    ShowLogInfo(item.SubItems[9].Text);
                 }
             }
         }
@@ -3379,7 +3455,7 @@ namespace WELRITEC.WinForm
                 {
                     if (MessageBox.Show("是否删除" + item.SubItems[0].Text + "的日志记录", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        dellog(item.SubItems[0].Text);
+                        WELRITEC_LogInfo.Instance.DeleteByConnectID(item.SubItems[9].Text);
                     }
                 }
             }
@@ -3401,7 +3477,7 @@ namespace WELRITEC.WinForm
                     }
                     else if (MessageBox.Show("确认要删除" + item.SubItems[0].Text + "?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
-                        deleconn(item.SubItems[0].Text);
+                        DeleteConnectInfo(item.SubItems[9].Text);
                     }
                 }
             }
@@ -3417,16 +3493,8 @@ namespace WELRITEC.WinForm
             {
                 if (item.Focused)
                 {
-                    // A second stop request is refused until Beginconnect's cleanup clears
-                    // stopconn.
-                    if (stopconn != "")
-                    {
-                        MessageBox.Show("正在停止 " + stopconn + " 请稍候");
-                    }
-                    else
-                    {
-                        stopconn = item.SubItems[0].Text;
-                    }
+                    // The run stops at its next check, and its row goes back to "0".
+                    FtpHelper.currentStopConnectId += item.SubItems[9].Text + "|";
                 }
             }
         }
@@ -3464,14 +3532,14 @@ namespace WELRITEC.WinForm
         /// <param name="e"></param>
         private void 修改ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            newconn a=new newconn();
-            newconn.GetForm1(this);
+            ConnectManage a=new ConnectManage();
+            ConnectManage.SetOuterForm(this);
             a.treeView1.ExpandAll();
             foreach (ListViewItem item in this.listView1.Items)
             {
                 if (item.Focused)
                 {
-                    a.modifconn = item.SubItems[0].Text.Trim();//用于修改检验
+                    a.currentConnectID = item.SubItems[9].Text.Trim();//用于修改检验
                     foreach (TreeNode myitem in a.treeView1.Nodes)
                     {
                         if (myitem.Text == item.SubItems[0].Text)
@@ -3499,6 +3567,7 @@ namespace WELRITEC.WinForm
             _logsize = myoptions.logsize;
             _kb = myoptions.LogSizeLimit;
             _appchild = myoptions.appchild;
+            appConfig = WELRITEC_AppConfig.Instance.GetAppConfig();
         }
         /// <summary>
         /// 隐藏主窗口
@@ -3518,10 +3587,13 @@ namespace WELRITEC.WinForm
         /// <param name="e"></param>
         private void 运行ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            stopconn = "";
-            _Tconnect = new Thread(new ThreadStart(Beginconnect));
-            _Tconnect.Start();
-            _Tconnect.IsBackground = true;
+            foreach (ListViewItem item in listView1.Items)
+            {
+                if (item.Focused)
+                {
+                    RunConnectInfo(item);
+                }
+            }
         }
     }
 }
