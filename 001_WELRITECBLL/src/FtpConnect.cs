@@ -181,8 +181,7 @@ namespace WELRITEC.BLL
                         continue;
                     }
 
-                    // In other copy modes a directory entry falls through to
-                    // CompareToDoForDownLoad and is treated like a file.
+                    // In other copy modes a directory entry is skipped; only files are compared.
                     if (fs.FI_IsDirectory && aci.AC_CopyMode == CopyMode.IncludeSubDirectory)
                     {
                         //切换到该目录
@@ -199,7 +198,7 @@ namespace WELRITEC.BLL
                             fh.updir();
                         }
                     }
-                    else
+                    else if (!fs.FI_IsDirectory)
                     {
                         CompareToDoForDownLoad(fs, currentDir);
                     }
@@ -270,7 +269,7 @@ namespace WELRITEC.BLL
                             fh.updir();
                         }
                     }
-                    else
+                    else if (!fs.FI_IsDirectory)
                     {
                         // currentDir here still holds the full local path, not the relative one.
                         CompareToDoForUpLoad(fs, currentDir);

@@ -156,6 +156,7 @@ namespace WELRITEC.BLL
                 }
                 else
                 {
+                    lh.WriteLog("登陆", "登陆FTP服务器失败", EventResult.Fail);
                     ShowBalloontip("登陆FTP服务器失败", false);
                     return false;
                 }
@@ -173,6 +174,12 @@ namespace WELRITEC.BLL
         /// <returns></returns>
         public bool login()
         {
+            // A connection that is already logged in is not logged in again: a server may refuse
+            // a second USER (vsftpd answers "530 Can't change from guest user").
+            if (connected)
+            {
+                return true;
+            }
             lh.WriteLog("login()");
             //发送用户名
             sendCommand("user " + remoteUser);

@@ -46,7 +46,7 @@ namespace WELRITEC.BLL
         public static string GetNextDataClearHappenTime(WELRITEC_ConnectInfoInfo cii)
         {
             String nextHappenTime = "";
-            // Any value other than 允许 shows "手动", even when the connection itself is Auto.
+            // Any value other than Enable shows "手动", even when the connection itself is AutoStart.
             if (cii.CI_DataClearEnable == DataClearEnable.Enable)
             {
                 // The clear schedule uses the connection's CI_TimeMode, so CI_DataClearTime is

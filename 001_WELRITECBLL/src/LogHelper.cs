@@ -139,7 +139,7 @@ namespace WELRITEC.BLL
         public void WriteLog(String eventType, String eventDes, EventResult er)
         {
             // An entry is kept when the mode is Both, or when the mode matches the result
-            // (OnlySuccess with Success, OnlyFailed with Failed). Any other pairing is dropped.
+            // (OnlyLogRightInfo with Succeed, OnlyLogWrongInfo with Fail). Any other pairing is dropped.
             bool flag = false;
             if ((er == EventResult.Succeed) && (aci.AC_LogMode == LogMode.OnlyLogRightInfo))
             {

@@ -62,15 +62,197 @@ namespace FtpFileSynchronizer.Tests
             return WELRITEC_FileInfo.Instance.FindAll().Where(f => f.WELRITEC_ConnectInfoInfo.CI_ID == cii.CI_ID).ToList();
         }
 
+        private string Remote(string name) { return Path.Combine(ftp.Pub, name); }
+
         [Fact]
         public void DifferentialDownloadFetchesNewAndChangedFilesOnly()
         {
             string local = TestUtil.NewFolder();
-            File.WriteAllText(Path.Combine(ftp.Pub, "a.txt"), "one");
+            string copy = Path.Combine(local, "pub", "a.txt");
+            File.WriteAllText(Remote("a.txt"), "one");
             WELRITEC_ConnectInfoInfo cii = TestUtil.NewConnect("dl", local, TransferDirection.Download, TransferMode.Diffrent);
             Run(cii);
-            Assert.Equal("one", File.ReadAllText(Path.Combine(local, "a.txt")));
+            Assert.Equal("one", File.ReadAllText(copy));
             Assert.Single(Records(cii));
+            File.WriteAllText(copy, "kept");
+            Run(cii);
+            Assert.Equal("kept", File.ReadAllText(copy));
+            File.WriteAllText(Remote("a.txt"), "changed");
+            Run(cii);
+            Assert.Equal("changed", File.ReadAllText(copy));
+            Assert.Equal(7, Records(cii).Single().FI_Size);
+        }
+
+        [Fact]
+        public void CompleteDownloadFetchesEveryFileAndReplacesItsRecord()
+        {
+            string local = TestUtil.NewFolder();
+            string copy = Path.Combine(local, "pub", "a.txt");
+            File.WriteAllText(Remote("a.txt"), "one");
+            WELRITEC_ConnectInfoInfo cii = TestUtil.NewConnect("full", local, TransferDirection.Download, TransferMode.Complete);
+            Run(cii);
+            string firstId = Records(cii).Single().FI_ID;
+            File.WriteAllText(copy, "kept");
+            Run(cii);
+            Assert.Equal("one", File.ReadAllText(copy));
+            Assert.NotEqual(firstId, Records(cii).Single().FI_ID);
+        }
+
+        [Fact]
+        public void UploadSendsNewAndChangedFilesOrEveryFileWhenComplete()
+        {
+            string local = TestUtil.NewFolder();
+            File.WriteAllText(Path.Combine(local, "b.txt"), "one");
+            WELRITEC_ConnectInfoInfo cii = TestUtil.NewConnect("up", local, TransferDirection.Upload, TransferMode.Diffrent);
+            Run(cii);
+            Assert.Equal("one", File.ReadAllText(Remote("b.txt")));
+            Assert.Single(Records(cii));
+            File.WriteAllText(Remote("b.txt"), "remote");
+            Run(cii);
+            Assert.Equal("remote", File.ReadAllText(Remote("b.txt")));
+            File.WriteAllText(Path.Combine(local, "b.txt"), "changed");
+            Run(cii);
+            Assert.Equal("changed", File.ReadAllText(Remote("b.txt")));
+
+            WELRITEC_ConnectInfoInfo full = TestUtil.NewConnect("upfull", local, TransferDirection.Upload, TransferMode.Complete);
+            File.WriteAllText(Remote("b.txt"), "remote");
+            Run(full);
+            Assert.Equal("changed", File.ReadAllText(Remote("b.txt")));
+            Assert.Single(Records(full));
+        }
+
+        [Fact]
+        public void SubfoldersAreWalkedOnlyWithIncludeSubDirectory()
+        {
+            string local = TestUtil.NewFolder();
+            Directory.CreateDirectory(Path.Combine(local, "sub"));
+            File.WriteAllText(Path.Combine(local, "sub", "c.txt"), "up");
+            Directory.CreateDirectory(Remote("rsub"));
+            File.WriteAllText(Path.Combine(Remote("rsub"), "d.txt"), "down");
+            WELRITEC_ConnectInfoInfo up = TestUtil.NewConnect("up", local, TransferDirection.Upload, TransferMode.Diffrent);
+            WELRITEC_ConnectInfoInfo down = TestUtil.NewConnect("down", local, TransferDirection.Download, TransferMode.Diffrent);
+            Run(up);
+            Run(down);
+            Assert.False(File.Exists(Remote("sub")) || Directory.Exists(Remote("sub")));
+            Assert.False(Directory.Exists(Path.Combine(local, "pub", "rsub")));
+            Assert.Empty(Records(up));
+            aci.AC_CopyMode = CopyMode.IncludeSubDirectory;
+            Run(up);
+            Run(down);
+            Assert.Equal("up", File.ReadAllText(Path.Combine(Remote("sub"), "c.txt")));
+            Assert.Equal("down", File.ReadAllText(Path.Combine(local, "pub", "rsub", "d.txt")));
+        }
+
+        [Fact]
+        public void FileFilterIsTheMaskOfTheDownloadListing()
+        {
+            string local = TestUtil.NewFolder();
+            File.WriteAllText(Remote("a.txt"), "txt");
+            File.WriteAllText(Remote("b.log"), "log");
+            WELRITEC_ConnectInfoInfo cii = TestUtil.NewConnect("mask", local, TransferDirection.Download, TransferMode.Diffrent);
+            cii.CI_FileFilter = "*.txt";
+            WELRITEC_ConnectInfo.Instance.Update(cii);
+            Run(cii);
+            Assert.True(File.Exists(Path.Combine(local, "pub", "a.txt")));
+            Assert.False(File.Exists(Path.Combine(local, "pub", "b.log")));
+        }
+
+        [Fact]
+        public void StopRequestEndsTheRunAtItsNextCheck()
+        {
+            string local = TestUtil.NewFolder();
+            File.WriteAllText(Remote("a.txt"), "one");
+            WELRITEC_ConnectInfoInfo cii = TestUtil.NewConnect("stop", local, TransferDirection.Download, TransferMode.Diffrent);
+            FtpHelper.currentStopConnectId = "other|" + cii.CI_ID + "|";
+            Run(cii);
+            Assert.False(File.Exists(Path.Combine(local, "pub", "a.txt")));
+            Assert.Equal("other|", FtpHelper.currentStopConnectId);
+        }
+
+        [Fact]
+        public void RunSavesLastRunTimeSetsNextRunAndClearsTheJobList()
+        {
+            WELRITEC_ConnectInfoInfo cii = TestUtil.NewConnect("after", TestUtil.NewFolder(), TransferDirection.Download, TransferMode.Diffrent);
+            cii.CI_StartMode = StartMode.AutoStart;
+            cii.CI_TimeSpace = "01:00:00";
+            WELRITEC_ConnectInfo.Instance.Update(cii);
+            File.WriteAllText(Remote("a.txt"), "one");
+            ListViewItem row = Row(cii);
+            new FtpConnect().BeginConnectFtp(Args(row));
+            DateTime next = Convert.ToDateTime(row.SubItems[3].Text);
+            Assert.InRange(next, DateTime.Now.AddMinutes(59), DateTime.Now.AddMinutes(61));
+            Assert.InRange(Convert.ToDateTime(row.SubItems[4].Text), DateTime.Now.AddMinutes(-1), DateTime.Now);
+            Assert.False(String.IsNullOrEmpty(WELRITEC_ConnectInfo.Instance.FindById(cii).CI_LastRunTime));
+            Assert.Empty(TestUtil.Field<ListView>(main, "listView2").Items);
+        }
+
+        [Fact]
+        public void DataClearRemovesOutdatedRecordsTheirFilesAndLogs()
+        {
+            string local = TestUtil.NewFolder();
+            File.WriteAllText(Remote("a.txt"), "one");
+            File.WriteAllText(Path.Combine(local, "b.txt"), "two");
+            WELRITEC_ConnectInfoInfo down = TestUtil.NewConnect("down", local, TransferDirection.Download, TransferMode.Diffrent);
+            WELRITEC_ConnectInfoInfo up = TestUtil.NewConnect("up", local, TransferDirection.Upload, TransferMode.Diffrent);
+            Run(down);
+            Run(up);
+            Assert.True(File.Exists(Path.Combine(local, "pub", "a.txt")));
+            Assert.True(File.Exists(Remote("b.txt")));
+            System.Threading.Thread.Sleep(1100);
+            foreach (WELRITEC_ConnectInfoInfo cii in new[] { down, up })
+            {
+                ListViewItem row = Row(cii);
+                row.SubItems[5].Text = "1";
+                List<object> args = Args(row).ToList();
+                args.Add(DateTime.Now.ToString());
+                new FtpDataClear().DelOutTimeData(args.ToArray());
+                Assert.Equal("0", row.SubItems[5].Text);
+                Assert.Equal("手动", row.SubItems[6].Text);
+                Assert.Empty(Records(cii));
+            }
+            Assert.False(File.Exists(Path.Combine(local, "pub", "a.txt")));
+            Assert.False(File.Exists(Remote("b.txt")));
+            Assert.DoesNotContain(WELRITEC_LogInfo.Instance.FindByConnectID(down.CI_ID), l => l.LI_EventType == "文件下载");
+        }
+
+        [Fact]
+        public void LogsGoToTheTextFileAndToTheDatabaseByLogMode()
+        {
+            WELRITEC_ConnectInfoInfo cii = TestUtil.NewConnect("logs", TestUtil.NewFolder(), TransferDirection.Download, TransferMode.Diffrent);
+            string text = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log", "logs.txt");
+            File.Delete(text);
+            aci.AC_LogMode = LogMode.OnlyLogWrongInfo;
+            Run(cii);
+            Assert.Contains("[logs][下载]", File.ReadAllText(text));
+            Assert.Empty(WELRITEC_LogInfo.Instance.FindByConnectID(cii.CI_ID));
+            aci.AC_LogMode = LogMode.OnlyLogRightInfo;
+            Run(cii);
+            Assert.NotEmpty(WELRITEC_LogInfo.Instance.FindByConnectID(cii.CI_ID));
+            Assert.All(WELRITEC_LogInfo.Instance.FindByConnectID(cii.CI_ID), l => Assert.Equal(EventResult.Succeed, l.LI_EventResult));
+
+            aci.AC_LogSize = 1;
+            aci.AC_LogUnit = LogUnit.KB;
+            File.WriteAllText(text, new string('x', 2048));
+            new LogHelper(aci, cii).DealWithLogFileSize();
+            Assert.Equal(0, new FileInfo(text).Length);
+
+            LogHelper.WriteAppRunLog("started");
+            Assert.Contains("]->started", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log", "AppRunLog.txt")));
+        }
+
+        [Fact]
+        public void RefusedPortOrRejectedLoginEndsTheRunWithAFailureLog()
+        {
+            WELRITEC_ConnectInfoInfo refused = TestUtil.NewConnect("refused", TestUtil.NewFolder(), TransferDirection.Download, TransferMode.Diffrent);
+            refused.CI_Port = 1;
+            WELRITEC_ConnectInfo.Instance.Update(refused);
+            WELRITEC_ConnectInfoInfo rejected = TestUtil.NewConnect("rejected", TestUtil.NewFolder(), TransferDirection.Download, TransferMode.Diffrent);
+            rejected.CI_LoginName = "nobody";
+            WELRITEC_ConnectInfo.Instance.Update(rejected);
+            Run(refused);
+            Assert.Contains(WELRITEC_LogInfo.Instance.FindByConnectID(refused.CI_ID), l => l.LI_EventResult == EventResult.Fail && l.LI_EventDes == "服务器拒绝连接");
+            Run(rejected);
+            Assert.Contains(WELRITEC_LogInfo.Instance.FindByConnectID(rejected.CI_ID), l => l.LI_EventResult == EventResult.Fail && l.LI_EventDes == "登陆FTP服务器失败");
         }
     }
 }
