@@ -2561,6 +2561,8 @@ namespace WELRITEC.WinForm
         /// <param name="e"></param>
         private void listView1_DrawSubItem(object sender, DrawListViewSubItemEventArgs e)
         {
+            // BackColor is set only when it changes: under Mono every set repaints the list, and a
+            // set on each paint would repaint it without end.
             using (StringFormat sf = new StringFormat())
             {
                 switch (e.Header.TextAlign)
@@ -2575,11 +2577,11 @@ namespace WELRITEC.WinForm
                 e.DrawBackground();
                 if (e.Item.Selected)
                 {
-                    e.SubItem.BackColor = Color.DarkBlue;
+                    if (e.SubItem.BackColor != Color.DarkBlue) e.SubItem.BackColor = Color.DarkBlue;
                 }
                 else
                 {
-                    e.SubItem.BackColor = Color.White;
+                    if (e.SubItem.BackColor != Color.White) e.SubItem.BackColor = Color.White;
                 }
                 if (e.ColumnIndex == 0)
                 {
@@ -2701,12 +2703,12 @@ namespace WELRITEC.WinForm
         {
             if (e.Item.Selected)
             {
-                e.SubItem.BackColor = Color.DarkBlue;
+                if (e.SubItem.BackColor != Color.DarkBlue) e.SubItem.BackColor = Color.DarkBlue;
                 e.DrawBackground();
             }
             else
             {
-                e.SubItem.BackColor = Color.White;
+                if (e.SubItem.BackColor != Color.White) e.SubItem.BackColor = Color.White;
             }
             using (StringFormat sf = new StringFormat())
             {
