@@ -69,7 +69,7 @@ namespace WELRITEC.WinForm
 
                 // Get returns null if the row is missing, so the assert below would throw a
                 // NullReferenceException rather than fail cleanly.
-                WELRITEC_FileInfoInfo fii = (WELRITEC_FileInfoInfo)session.Get(Type.GetType("WELRITEC.Entity.WELRITEC_FileInfoInfo"), sessionid);
+                WELRITEC_FileInfoInfo fii = (WELRITEC_FileInfoInfo)session.Get(Type.GetType("WELRITEC.Entity.WELRITEC_FileInfoInfo, WELRITEC.Entity"), sessionid);
                 Debug.Assert(fii.FI_ID == sessionid, "The wrong Id field was returned.");
                 Console.WriteLine("The user was reloaded successfully!");
             }
@@ -86,17 +86,20 @@ namespace WELRITEC.WinForm
                 WELRITEC_FileInfoInfo fii;
                 // Load can return a proxy without hitting the database; Delete then needs only the
                 // id to remove the row.
-                fii = (WELRITEC_FileInfoInfo)session.Load(Type.GetType("WELRITEC.Entity.WELRITEC_FileInfoInfo"), sessionid);
+                fii = (WELRITEC_FileInfoInfo)session.Load(Type.GetType("WELRITEC.Entity.WELRITEC_FileInfoInfo, WELRITEC.Entity"), sessionid);
                 session.Delete(fii);
 
                 try
                 {
                     Console.WriteLine("Confirming the FileInfo record is deleted...");
-                    WELRITEC_FileInfoInfo fii2 = (WELRITEC_FileInfoInfo)session.Get(Type.GetType("WELRITEC.Entity.WELRITEC_FileInfoInfo"), sessionid);
-                    // Get here finds the instance already marked deleted in this session and
-                    // throws ObjectDeletedException, so reaching this throw means the delete was
-                    // not seen.
-                    throw new InvalidOperationException("The load should not have succeeded.");
+                    WELRITEC_FileInfoInfo fii2 = (WELRITEC_FileInfoInfo)session.Get(Type.GetType("WELRITEC.Entity.WELRITEC_FileInfoInfo, WELRITEC.Entity"), sessionid);
+                    // Get here finds the instance already marked deleted in this session: older
+                    // NHibernate throws ObjectDeletedException, NHibernate 5 returns null. Only a
+                    // returned instance means the delete was not seen.
+                    if (fii2 != null)
+                    {
+                        throw new InvalidOperationException("The load should not have succeeded.");
+                    }
                 }
                 catch (NHibernate.ObjectDeletedException odele)
                 {
