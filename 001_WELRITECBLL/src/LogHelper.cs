@@ -138,7 +138,7 @@ namespace WELRITEC.BLL
         /// <param name="er">事件结果</param>
         public void WriteLog(String eventType, String eventDes, EventResult er)
         {
-            // An entry is kept when the mode is Both, or when the mode matches the result
+            // An entry is kept when the mode is LogRightAndWrongInfo, or when the mode matches the result
             // (OnlyLogRightInfo with Succeed, OnlyLogWrongInfo with Fail). Any other pairing is dropped.
             bool flag = false;
             if ((er == EventResult.Succeed) && (aci.AC_LogMode == LogMode.OnlyLogRightInfo))

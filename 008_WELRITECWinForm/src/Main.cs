@@ -15,8 +15,8 @@ using WELRITEC.Model;
 namespace WELRITEC.WinForm
 {
     /// <summary>
-    /// Main window. It keeps saved connections in conns.data and the activity log in log.data, both
-    /// next to the executable. A transfer runs on a worker thread, one per started connection.
+    /// Main window. Saved connections, sync records and logs are kept in the database through the
+    /// BLL. A transfer runs on a worker thread, one per started connection.
     /// </summary>
     public class Main : System.Windows.Forms.Form
     {
@@ -1483,7 +1483,7 @@ namespace WELRITEC.WinForm
         private void Form1_Load(object sender, EventArgs e)
         {
             Systeminit();
-            // Beginconnect runs on worker threads and changes listView1, listView2 and notifyIcon1
+            // FtpConnect and FtpDataClear run on worker threads and change listView1, listView2 and notifyIcon1
             // directly. This turns off the cross-thread check that WinForms otherwise applies when
             // a debugger is attached.
             Control.CheckForIllegalCrossThreadCalls = false;

@@ -184,16 +184,21 @@ namespace FtpFileSynchronizer.Tests
             editor.Close();
         }
 
-        [Fact]
-        public void ViewLogShowsTheFocusedConnectionsOrAllLogs()
+        private WELRITEC_ConnectInfoInfo TwoLoggedSitesFirstFocused()
         {
             Show();
             WELRITEC_ConnectInfoInfo one = TestUtil.NewConnect("one", "/tmp", TransferDirection.Download, TransferMode.Diffrent);
-            WELRITEC_ConnectInfoInfo two = TestUtil.NewConnect("two", "/tmp", TransferDirection.Download, TransferMode.Diffrent);
             AddLog(one, "first");
-            AddLog(two, "second");
+            AddLog(TestUtil.NewConnect("two", "/tmp", TransferDirection.Download, TransferMode.Diffrent), "second");
             main.BindConnectInfo();
             Focus(one);
+            return one;
+        }
+
+        [Fact]
+        public void ViewLogShowsTheFocusedConnectionsOrAllLogs()
+        {
+            WELRITEC_ConnectInfoInfo one = TwoLoggedSitesFirstFocused();
             TestUtil.Click(main, "查看日志ToolStripMenuItem");
             LogForm log = Application.OpenForms.OfType<LogForm>().Single();
             ListViewItem item = log.listView2.Items.Cast<ListViewItem>().Single();
@@ -208,13 +213,7 @@ namespace FtpFileSynchronizer.Tests
         [Fact]
         public void ClearLogDeletesTheFocusedConnectionsOrAllLogs()
         {
-            Show();
-            WELRITEC_ConnectInfoInfo one = TestUtil.NewConnect("one", "/tmp", TransferDirection.Download, TransferMode.Diffrent);
-            WELRITEC_ConnectInfoInfo two = TestUtil.NewConnect("two", "/tmp", TransferDirection.Download, TransferMode.Diffrent);
-            AddLog(one, "first");
-            AddLog(two, "second");
-            main.BindConnectInfo();
-            Focus(one);
+            WELRITEC_ConnectInfoInfo one = TwoLoggedSitesFirstFocused();
             using (Dialogs dialogs = new Dialogs())
             {
                 TestUtil.Click(main, "清空日志RToolStripMenuItem");
