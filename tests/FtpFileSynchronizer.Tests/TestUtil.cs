@@ -24,6 +24,7 @@ namespace FtpFileSynchronizer.Tests
     {
         public static void ClearDatabase()
         {
+            // The first NHibernate call builds the session factory, whose hbm2ddl creates the tables.
             WELRITEC_ConnectInfo.Instance.FindAll();
             SQLiteConnection conn = SqliteConnectPool.Fetch();
             foreach (string table in new[] { "WELRITEC_FileInfo", "WELRITEC_LogInfo", "WELRITEC_ConnectInfo", "WELRITEC_AppConfig" })
