@@ -1471,8 +1471,8 @@ namespace WELRITEC.WinForm
         {
             // Every close from the window is cancelled and the form goes to the tray instead.
             e.Cancel = true;
-            this.Hide();
             ShowInTaskbar = false;
+            this.Hide();
             notifyIcon1.Visible = true;
         }
         /// <summary>
@@ -3429,8 +3429,8 @@ namespace WELRITEC.WinForm
             前台运行ToolStripMenuItem.CheckState = CheckState.Unchecked;
             if (后台运行ToolStripMenuItem.Checked)
             {
-                this.Hide();
                 ShowInTaskbar = false;
+                this.Hide();
                 notifyIcon1.Visible = true;
             }
         }
@@ -3578,8 +3578,8 @@ namespace WELRITEC.WinForm
         /// <param name="e"></param>
         private void 隐藏窗口HToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            this.Hide();
             ShowInTaskbar = false;
+            this.Hide();
             notifyIcon1.Visible = true;
         }
         /// <summary>

@@ -249,20 +249,28 @@ namespace FtpFileSynchronizer.Tests
             Assert.Equal("1", TestUtil.Field<string>(main, "_logsize"));
         }
 
+        /// <summary>Whether Mono's X11 window of the main window is mapped (on screen).</summary>
+        private bool Mapped()
+        {
+            Application.DoEvents();
+            Type hwnd = typeof(Control).Assembly.GetType("System.Windows.Forms.Hwnd");
+            return (bool)hwnd.GetProperty("Mapped").GetValue(hwnd.GetMethod("ObjectFromHandle").Invoke(null, new object[] { main.Handle }));
+        }
+
         [Fact]
         public void WindowAndTrayCommandsHideShowAndExit()
         {
             Show();
             TestUtil.Click(main, "后台运行ToolStripMenuItem");
-            Assert.False(main.Visible);
+            Assert.False(main.Visible || Mapped());
             TestUtil.Click(main, "显示窗口SToolStripMenuItem");
-            Assert.True(main.Visible);
+            Assert.True(main.Visible && Mapped());
             TestUtil.Click(main, "隐藏窗口HToolStripMenuItem");
-            Assert.False(main.Visible);
+            Assert.False(main.Visible || Mapped());
             TestUtil.Call(main, "notifyIcon1_MouseDoubleClick", null, null);
             Assert.True(main.Visible && main.ShowInTaskbar);
             main.Close();
-            Assert.False(main.Visible);
+            Assert.False(main.Visible || Mapped());
             Assert.False(main.IsDisposed);
             TestUtil.Click(main, "退出QToolStripMenuItem");
             Assert.True(main.IsDisposed);
