@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using WELRITEC.BLL;
 using WELRITEC.Model;
@@ -233,8 +234,13 @@ namespace FtpFileSynchronizer.Tests
             aci.AC_LogSize = 1;
             aci.AC_LogUnit = LogUnit.KB;
             File.WriteAllText(text, new string('x', 2048));
-            new LogHelper(aci, cii).DealWithLogFileSize();
+            // log4net's own file, kept open by its appender, is past the limit too.
+            Log4NetHelper.Instance.InitLog4Net();
+            log4net.LogManager.GetLogger("test").Warn(new string('w', 2048));
+            LogHelper lh = new LogHelper(aci, cii);
+            lh.DealWithLogFileSize();
             Assert.Equal(0, new FileInfo(text).Length);
+            Assert.DoesNotContain("处理日志大小时出现异常", TestUtil.Field<StringBuilder>(lh, "sb1").ToString());
 
             LogHelper.WriteAppRunLog("started");
             Assert.Contains("]->started", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log", "AppRunLog.txt")));
