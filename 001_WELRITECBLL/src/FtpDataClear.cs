@@ -161,7 +161,7 @@ namespace WELRITEC.BLL
             {
                 lh.WriteLog(ex.Message);
                 lh.WriteLog("连接中断", ex.Message, EventResult.Fail);
-                notifyIcon.ShowBalloonTip(2000, cii.CI_Name, "FTP连接出现异常，数据清理被迫停止!", ToolTipIcon.Info);
+                connectList.BeginInvoke(new MethodInvoker(delegate { notifyIcon.ShowBalloonTip(2000, cii.CI_Name, "FTP连接出现异常，数据清理被迫停止!", ToolTipIcon.Info); }));
             }
             finally
             {

@@ -1081,13 +1081,14 @@ namespace WELRITEC.BLL
         public void ShowBalloontip(string msg, bool SucceedOrFailed)
         {
             bool _SUCCESSED = true;
+            // Shown on the main window's thread: on Mono a balloon tip is a window of its own.
             if (SucceedOrFailed == false)
             {
-                notifyIcon.ShowBalloonTip(1000, cii.CI_Name, msg, ToolTipIcon.Error);
+                connectList.BeginInvoke(new MethodInvoker(delegate { notifyIcon.ShowBalloonTip(1000, cii.CI_Name, msg, ToolTipIcon.Error); }));
             }
             else if (SucceedOrFailed == _SUCCESSED)
             {
-                notifyIcon.ShowBalloonTip(1000, cii.CI_Name, msg, ToolTipIcon.Info);
+                connectList.BeginInvoke(new MethodInvoker(delegate { notifyIcon.ShowBalloonTip(1000, cii.CI_Name, msg, ToolTipIcon.Info); }));
             }
         }
 

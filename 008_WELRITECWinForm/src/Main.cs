@@ -1483,9 +1483,9 @@ namespace WELRITEC.WinForm
         private void Form1_Load(object sender, EventArgs e)
         {
             Systeminit();
-            // FtpConnect and FtpDataClear run on worker threads and change listView1, listView2 and notifyIcon1
-            // directly. This turns off the cross-thread check that WinForms otherwise applies when
-            // a debugger is attached.
+            // FtpConnect and FtpDataClear run on worker threads and change listView1 and listView2
+            // directly; their balloon tips go through listView1.BeginInvoke. This turns off the
+            // cross-thread check that WinForms otherwise applies when a debugger is attached.
             Control.CheckForIllegalCrossThreadCalls = false;
             BindConnectInfo();//绑定连接
         }

@@ -24,6 +24,8 @@ namespace FtpFileSynchronizer.Tests
         public EngineTests()
         {
             TestUtil.ClearDatabase();
+            // Shown as the program shows it: the engine's balloon tips go through listView1's window.
+            main.Show();
             aci = new WELRITEC_AppConfigInfo();
             aci.AC_ID = Guid.NewGuid().ToString();
             aci.AC_BufferSize = 512;

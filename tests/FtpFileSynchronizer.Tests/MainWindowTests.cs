@@ -141,6 +141,29 @@ namespace FtpFileSynchronizer.Tests
         }
 
         [Fact]
+        public void SyncAndDataClearStartedTogetherFinishAndShowTheirTipsOnTheWindowsThread()
+        {
+            using (FtpServer ftp = new FtpServer())
+            {
+                Show();
+                WELRITEC_ConnectInfoInfo sync = Site("sync", ftp, "a.txt");
+                WELRITEC_ConnectInfoInfo clear = Site("clear", ftp, "b.txt");
+                clear.CI_DataClearEnable = DataClearEnable.Enable;
+                clear.CI_DataClearTime = "01:00:00";
+                WELRITEC_ConnectInfo.Instance.Update(clear);
+                main.BindConnectInfo();
+                ListViewItem cleared = Focus(clear);
+                ListViewItem synced = Focus(sync);
+                cleared.SubItems[6].Text = DateTime.Now.AddSeconds(-1).ToString();
+                TestUtil.Click(main, "运行ToolStripMenuItem");
+                TestUtil.WaitFor(() => synced.SubItems[2].Text == "0" && Convert.ToDateTime(cleared.SubItems[6].Text) > DateTime.Now && cleared.SubItems[5].Text == "0");
+                // On Mono a balloon tip is a form; one made on a worker thread hangs the X11 driver.
+                Assert.Contains(Application.OpenForms.Cast<Form>(), f => f.GetType().Name == "BalloonWindow");
+                Assert.All(Application.OpenForms.Cast<Form>(), f => Assert.False(f.InvokeRequired));
+            }
+        }
+
+        [Fact]
         public void DeleteRemovesTheConnectionItsRecordsAndLogsButNotWhileRunning()
         {
             Show();
