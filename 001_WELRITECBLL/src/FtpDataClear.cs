@@ -100,7 +100,8 @@ namespace WELRITEC.BLL
                         {
                             #region 上传处理
                             // For an upload connection the expired copies are removed from the
-                            // server, and each file's failure is logged and skipped.
+                            // server, under CI_RemotePath as the download branch does under
+                            // CI_LocalPath, and each file's failure is logged and skipped.
                             case TransferDirection.Upload://如果上传的情况下修改过时时间（服务器端的），相当于把这些被删除的文件重新进行了上传操作
                                 //还从ftp删除
                                 if (fh.ConnectToFtp())
@@ -112,7 +113,7 @@ namespace WELRITEC.BLL
                                             lh.WriteLog("删除远程文件 " + fi.FI_Name + " !\n");
                                             try
                                             {
-                                                fh.deleteRemoteFile(Path.Combine(fi.FI_Path,fi.FI_Name));
+                                                fh.deleteRemoteFile(Path.Combine(cii.CI_RemotePath + fi.FI_Path, fi.FI_Name));
                                             }
                                             catch (Exception ex)
                                             {

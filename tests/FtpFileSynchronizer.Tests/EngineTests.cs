@@ -193,14 +193,18 @@ namespace FtpFileSynchronizer.Tests
         public void DataClearRemovesOutdatedRecordsTheirFilesAndLogs()
         {
             string local = TestUtil.NewFolder();
+            string upLocal = TestUtil.NewFolder();
             File.WriteAllText(Remote("a.txt"), "one");
-            File.WriteAllText(Path.Combine(local, "b.txt"), "two");
+            File.WriteAllText(Path.Combine(upLocal, "b.txt"), "two");
+            Directory.CreateDirectory(Path.Combine(upLocal, "sub"));
+            File.WriteAllText(Path.Combine(upLocal, "sub", "c.txt"), "three");
+            aci.AC_CopyMode = CopyMode.IncludeSubDirectory;
             WELRITEC_ConnectInfoInfo down = TestUtil.NewConnect("down", local, TransferDirection.Download, TransferMode.Diffrent);
-            WELRITEC_ConnectInfoInfo up = TestUtil.NewConnect("up", local, TransferDirection.Upload, TransferMode.Diffrent);
+            WELRITEC_ConnectInfoInfo up = TestUtil.NewConnect("up", upLocal, TransferDirection.Upload, TransferMode.Diffrent);
             Run(down);
             Run(up);
             Assert.True(File.Exists(Path.Combine(local, "pub", "a.txt")));
-            Assert.True(File.Exists(Remote("b.txt")));
+            Assert.True(File.Exists(Remote("b.txt")) && File.Exists(Path.Combine(Remote("sub"), "c.txt")));
             System.Threading.Thread.Sleep(1100);
             foreach (WELRITEC_ConnectInfoInfo cii in new[] { down, up })
             {
@@ -214,7 +218,7 @@ namespace FtpFileSynchronizer.Tests
                 Assert.Empty(Records(cii));
             }
             Assert.False(File.Exists(Path.Combine(local, "pub", "a.txt")));
-            Assert.False(File.Exists(Remote("b.txt")));
+            Assert.False(File.Exists(Remote("b.txt")) || File.Exists(Path.Combine(Remote("sub"), "c.txt")));
             Assert.DoesNotContain(WELRITEC_LogInfo.Instance.FindByConnectID(down.CI_ID), l => l.LI_EventType == "文件下载");
         }
 
