@@ -30,13 +30,6 @@ namespace WELRITEC.DAL
         #region sqlite 操作
 
         /// <summary>
-        /// Shared instance fields; concurrent calls on one instance overwrite each other's
-        /// connection and command.
-        /// </summary>
-        private SQLiteConnection conn;
-        private SQLiteCommand cmd;
-
-        /// <summary>
         /// 获取时间之前的记录
         /// </summary>
         /// <param name="cid"></param>
@@ -61,10 +54,10 @@ namespace WELRITEC.DAL
         public virtual Boolean DelFtpFileInfoForTimeOut(String cid, String dt)
         {
             int result = 0;
-            conn = SqliteConnectPool.Fetch();
+            SQLiteConnection conn = SqliteConnectPool.Fetch();
             // datetime() on both sides normalises the timestamps; an FI_StoreTime it cannot parse
             // gives NULL and that row stays.
-            cmd = new SQLiteCommand("delete from  WELRITEC_FileInfo where CI_ID = @cid and datetime(FI_StoreTime) < datetime(@dt) ", conn);
+            SQLiteCommand cmd = new SQLiteCommand("delete from  WELRITEC_FileInfo where CI_ID = @cid and datetime(FI_StoreTime) < datetime(@dt) ", conn);
             cmd.Parameters.AddWithValue("@cid", cid);
             cmd.Parameters.AddWithValue("@dt", StringUtil.BuildDateTime(dt));
             result = cmd.ExecuteNonQuery();
@@ -84,7 +77,7 @@ namespace WELRITEC.DAL
         public virtual void DeleteFileInfo(String cid, String name, String path)
         {
             SQLiteConnection conn = SqliteConnectPool.Fetch();
-            cmd = new SQLiteCommand("delete from WELRITEC_FileInfo " +
+            SQLiteCommand cmd = new SQLiteCommand("delete from WELRITEC_FileInfo " +
                 " where CI_ID=@cid and FI_Name = @name" +
                 "  and FI_Path = @path", conn);
             cmd.Parameters.AddWithValue("@cid", cid);
@@ -101,7 +94,7 @@ namespace WELRITEC.DAL
         public virtual void DeleteFileInfo(String cid)
         {
             SQLiteConnection conn = SqliteConnectPool.Fetch();
-            cmd = new SQLiteCommand("delete from WELRITEC_FileInfo " + (String.IsNullOrEmpty(cid) ? "" : "where CI_ID=@cid"), conn);
+            SQLiteCommand cmd = new SQLiteCommand("delete from WELRITEC_FileInfo " + (String.IsNullOrEmpty(cid) ? "" : "where CI_ID=@cid"), conn);
             // The parameter is bound only when the WHERE clause that uses it exists.
             if (!String.IsNullOrEmpty(cid))
                 cmd.Parameters.AddWithValue("@cid", cid);

@@ -40,12 +40,6 @@ namespace WELRITEC.DAL
         #endregion
         #region sqlite 操作
 
-        /// <summary>
-        /// Instance fields, so two calls running at once on the same object share and overwrite
-        /// this connection and command.
-        /// </summary>
-        private SQLiteConnection conn;
-        private SQLiteCommand cmd;
         private SQLiteDataReader dr;
 
 
@@ -57,11 +51,11 @@ namespace WELRITEC.DAL
         public virtual Boolean DelLogInfoForTimeOut(String cid, String dt)
         {
             int result = 0;
-            conn = SqliteConnectPool.Fetch();
+            SQLiteConnection conn = SqliteConnectPool.Fetch();
             // Both sides go through SQLite datetime() so the comparison is between normalised
             // timestamps; a value datetime() cannot parse becomes NULL and that row is never
             // deleted.
-            cmd = new SQLiteCommand("delete from  WELRITEC_LogInfo where CI_ID = @cid and datetime(LI_Time) < datetime(@dt)", conn);
+            SQLiteCommand cmd = new SQLiteCommand("delete from  WELRITEC_LogInfo where CI_ID = @cid and datetime(LI_Time) < datetime(@dt)", conn);
             cmd.Parameters.AddWithValue("@cid", cid);
             cmd.Parameters.AddWithValue("@dt", StringUtil.BuildDateTime(dt));
             result = cmd.ExecuteNonQuery();
@@ -97,11 +91,10 @@ namespace WELRITEC.DAL
             try
             {
 
-                // This local shadows the conn field, but cmd is still the shared field.
                 SQLiteConnection conn = SqliteConnectPool.Fetch();
                 // The parameter is added only when the WHERE clause exists, so the statement and
                 // its parameters always agree.
-                cmd = new SQLiteCommand("delete FROM WELRITEC_LogInfo " + (String.IsNullOrEmpty(cid) ? "" : "  WHERE CI_ID = @cid"), conn);
+                SQLiteCommand cmd = new SQLiteCommand("delete FROM WELRITEC_LogInfo " + (String.IsNullOrEmpty(cid) ? "" : "  WHERE CI_ID = @cid"), conn);
                 if (!String.IsNullOrEmpty(cid))
                     cmd.Parameters.AddWithValue("@cid", cid);
                 cmd.ExecuteNonQuery();

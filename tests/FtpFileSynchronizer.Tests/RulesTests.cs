@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Microsoft.Win32;
 using WELRITEC.BLL;
 using WELRITEC.Common;
@@ -120,6 +121,29 @@ namespace FtpFileSynchronizer.Tests
                 lh.WriteLogToDB();
                 Assert.Equal(string.Join(",", mode.Value), string.Join(",", WELRITEC_LogInfo.Instance.FindByConnectID(cii.CI_ID).Select(l => l.LI_EventResult).OrderBy(r => r)));
             }
+        }
+
+        [Fact]
+        public void DataClearsAtTheSameMomentDeleteTheirRecordsAndLogsWithoutClashing()
+        {
+            TestUtil.ClearDatabase();
+            // The timer starts every due clear on its own thread; they share one DAL instance each.
+            Exception failure = null;
+            Thread[] clears = Enumerable.Range(0, 4).Select(i => new Thread(() =>
+            {
+                try
+                {
+                    for (int n = 0; n < 50; n++)
+                    {
+                        WELRITEC_FileInfo.Instance.DelFtpFileInfoForTimeOut("c" + i, DateTime.Now.ToString());
+                        WELRITEC_LogInfo.Instance.DelLogInfoForTimeOut("c" + i, DateTime.Now.ToString());
+                    }
+                }
+                catch (Exception ex) { failure = ex; }
+            })).ToArray();
+            foreach (Thread t in clears) t.Start();
+            foreach (Thread t in clears) t.Join();
+            Assert.Null(failure);
         }
 
         [Fact]
