@@ -13,7 +13,7 @@ namespace FtpFileSynchronizer.Tests
 {
     /// <summary>
     /// The rules the sync jobs rest on: schedule times, date strings, FTP listings, the log-mode
-    /// filter and the Windows start entry.
+    /// filter, data-clear deletes from several threads and the Windows start entry.
     /// </summary>
     public class RulesTests
     {
