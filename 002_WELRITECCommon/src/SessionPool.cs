@@ -82,9 +82,14 @@ namespace WELRITEC.Common {
         public static int Return(ISession _is) {
             if (_is != null) {
                 // Flush writes pending changes before Clear drops the first-level cache, so a
-                // reused session carries no tracked entities; a failing flush throws before the
-                // session is pooled or closed.
-                _is.Flush();
+                // reused session carries no tracked entities; a failing flush closes the session
+                // and throws.
+                try {
+                    _is.Flush();
+                } catch {
+                    _is.Close();
+                    throw;
+                }
                 _is.Clear();
 
                 lock (SyncLock.SyncLockObj) {

@@ -34,10 +34,16 @@ namespace WELRITEC.DAL
         public virtual void Add(WELRITEC_AppConfigInfo welriTec_AppConfig)
         {
             ISession session = SessionPool.Fetch();
+            try
+            {
 
-            session.Save(welriTec_AppConfig);
-            SessionPool.Return(session);
-            return;
+                session.Save(welriTec_AppConfig);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -47,9 +53,15 @@ namespace WELRITEC.DAL
         public virtual void Update(WELRITEC_AppConfigInfo welriTec_AppConfig)
         {
             ISession session = SessionPool.Fetch();
-            session.Update(welriTec_AppConfig);
-            SessionPool.Return(session);
-            return;
+            try
+            {
+                session.Update(welriTec_AppConfig);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -59,9 +71,15 @@ namespace WELRITEC.DAL
         public virtual void Delete(WELRITEC_AppConfigInfo welriTec_AppConfig)
         {
             ISession session = SessionPool.Fetch();
-            session.Delete(welriTec_AppConfig);
-            SessionPool.Return(session);
-            return;
+            try
+            {
+                session.Delete(welriTec_AppConfig);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -72,21 +90,26 @@ namespace WELRITEC.DAL
         {
             IList<WELRITEC_AppConfigInfo> welriTec_AppConfigInfos = new List<WELRITEC_AppConfigInfo>();
             ISession session = SessionPool.Fetch();
-            System.Collections.IList list = session.CreateCriteria(typeof(WELRITEC_AppConfigInfo)).List();
-            if (null != list)
+            try
             {
-                for (int i = 0;i < list.Count;i++)
+                System.Collections.IList list = session.CreateCriteria(typeof(WELRITEC_AppConfigInfo)).List();
+                if (null != list)
                 {
-                    WELRITEC_AppConfigInfo info = list[i] as WELRITEC_AppConfigInfo;
-                    if (null != info)
+                    for (int i = 0;i < list.Count;i++)
                     {
-                        welriTec_AppConfigInfos.Add(info);
+                        WELRITEC_AppConfigInfo info = list[i] as WELRITEC_AppConfigInfo;
+                        if (null != info)
+                        {
+                            welriTec_AppConfigInfos.Add(info);
+                        }
                     }
                 }
+                return welriTec_AppConfigInfos;
             }
-            // Skipped when the query throws, so the session is then never returned.
-            SessionPool.Return(session);
-            return welriTec_AppConfigInfos;
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -96,11 +119,17 @@ namespace WELRITEC.DAL
         public virtual WELRITEC_AppConfigInfo FindById(WELRITEC_AppConfigInfo welriTec_AppConfig)
         {
             ISession session = SessionPool.Fetch();
-            IQuery query = session.CreateQuery(FindByIdSql);
-            query.SetString(AC_ID, welriTec_AppConfig.AC_ID);
-            WELRITEC_AppConfigInfo welriTec_AppConfigReturn = query.UniqueResult() as WELRITEC_AppConfigInfo;
-            SessionPool.Return(session);
-            return welriTec_AppConfigReturn;
+            try
+            {
+                IQuery query = session.CreateQuery(FindByIdSql);
+                query.SetString(AC_ID, welriTec_AppConfig.AC_ID);
+                WELRITEC_AppConfigInfo welriTec_AppConfigReturn = query.UniqueResult() as WELRITEC_AppConfigInfo;
+                return welriTec_AppConfigReturn;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
         #endregion
     }

@@ -34,9 +34,15 @@ namespace WELRITEC.DAL
         public virtual void Add(WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
         {
             ISession session = SessionPool.Fetch();
-            session.Save(welriTec_ConnectInfo);
-            SessionPool.Return(session);
-            return;
+            try
+            {
+                session.Save(welriTec_ConnectInfo);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -46,9 +52,15 @@ namespace WELRITEC.DAL
         public virtual void Update(WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
         {
             ISession session = SessionPool.Fetch();
-            session.Update(welriTec_ConnectInfo);
-            SessionPool.Return(session);
-            return;
+            try
+            {
+                session.Update(welriTec_ConnectInfo);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -58,12 +70,18 @@ namespace WELRITEC.DAL
         public virtual void Delete(WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
         {
             ISession session = SessionPool.Fetch();
-            // Load may give a proxy and does not hit the database yet; a missing id surfaces as an
-            // error when the delete runs.
-            welriTec_ConnectInfo = session.Load<WELRITEC_ConnectInfoInfo>(welriTec_ConnectInfo.CI_ID);
-            session.Delete(welriTec_ConnectInfo);
-            SessionPool.Return(session);
-            return;
+            try
+            {
+                // Load may give a proxy and does not hit the database yet; a missing id surfaces as an
+                // error when the delete runs.
+                welriTec_ConnectInfo = session.Load<WELRITEC_ConnectInfoInfo>(welriTec_ConnectInfo.CI_ID);
+                session.Delete(welriTec_ConnectInfo);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -73,28 +91,32 @@ namespace WELRITEC.DAL
         public virtual IList<WELRITEC_ConnectInfoInfo> FindAll()
         {
             ISession session = SessionPool.Fetch();
-            IList<WELRITEC_ConnectInfoInfo> welriTec_ConnectInfos = new List<WELRITEC_ConnectInfoInfo>();
-
-            // The untyped Criteria list is filtered with "as" so any element that is not this type
-            // is skipped, not thrown on.
-            System.Collections.IList list = session.CreateCriteria(typeof(WELRITEC_ConnectInfoInfo)).List();
-
-            // With no rows the method returns an empty list, never null.
-            if (null != list)
+            try
             {
-                for (int i = 0;i < list.Count;i++)
+                IList<WELRITEC_ConnectInfoInfo> welriTec_ConnectInfos = new List<WELRITEC_ConnectInfoInfo>();
+
+                // The untyped Criteria list is filtered with "as" so any element that is not this type
+                // is skipped, not thrown on.
+                System.Collections.IList list = session.CreateCriteria(typeof(WELRITEC_ConnectInfoInfo)).List();
+
+                // With no rows the method returns an empty list, never null.
+                if (null != list)
                 {
-                    WELRITEC_ConnectInfoInfo info = list[i] as WELRITEC_ConnectInfoInfo;
-                    if (null != info)
+                    for (int i = 0;i < list.Count;i++)
                     {
-                        welriTec_ConnectInfos.Add(info);
+                        WELRITEC_ConnectInfoInfo info = list[i] as WELRITEC_ConnectInfoInfo;
+                        if (null != info)
+                        {
+                            welriTec_ConnectInfos.Add(info);
+                        }
                     }
                 }
+                return welriTec_ConnectInfos;
             }
-            // Reached only without an exception; a failing query keeps the session out of the
-            // pool.
-            SessionPool.Return(session);
-            return welriTec_ConnectInfos;
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -104,14 +126,20 @@ namespace WELRITEC.DAL
         public virtual WELRITEC_ConnectInfoInfo FindById(WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
         {
             ISession session = SessionPool.Fetch();
-            IQuery query = session.CreateQuery(FindByIdSql);
+            try
+            {
+                IQuery query = session.CreateQuery(FindByIdSql);
 
-            query.SetString(CI_ID, welriTec_ConnectInfo.CI_ID);
+                query.SetString(CI_ID, welriTec_ConnectInfo.CI_ID);
 
-            WELRITEC_ConnectInfoInfo welriTec_ConnectInfoReturn = query.UniqueResult() as WELRITEC_ConnectInfoInfo;
+                WELRITEC_ConnectInfoInfo welriTec_ConnectInfoReturn = query.UniqueResult() as WELRITEC_ConnectInfoInfo;
 
-            SessionPool.Return(session);
-            return welriTec_ConnectInfoReturn;
+                return welriTec_ConnectInfoReturn;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
         #endregion
     }

@@ -39,12 +39,18 @@ namespace WELRITEC.DAL
         {
             IList<WELRITEC_FileInfoInfo> welriTecInfoFileInfo = new List<WELRITEC_FileInfoInfo>();
             ISession session = SessionPool.Fetch();
-            IQuery query = session.CreateQuery("from  WELRITEC_FileInfoInfo where CI_ID = :cid and  datetime(FI_StoreTime) < datetime(:dt)");
-            query.SetString("cid", cid);
-            query.SetString("dt", StringUtil.BuildDateTime(dt));
-            welriTecInfoFileInfo = query.List<WELRITEC_FileInfoInfo>();
-            SessionPool.Return(session);
-            return welriTecInfoFileInfo;
+            try
+            {
+                IQuery query = session.CreateQuery("from  WELRITEC_FileInfoInfo where CI_ID = :cid and  datetime(FI_StoreTime) < datetime(:dt)");
+                query.SetString("cid", cid);
+                query.SetString("dt", StringUtil.BuildDateTime(dt));
+                welriTecInfoFileInfo = query.List<WELRITEC_FileInfoInfo>();
+                return welriTecInfoFileInfo;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -55,13 +61,19 @@ namespace WELRITEC.DAL
         {
             int result = 0;
             SQLiteConnection conn = SqliteConnectPool.Fetch();
-            // datetime() on both sides normalises the timestamps; an FI_StoreTime it cannot parse
-            // gives NULL and that row stays.
-            SQLiteCommand cmd = new SQLiteCommand("delete from  WELRITEC_FileInfo where CI_ID = @cid and datetime(FI_StoreTime) < datetime(@dt) ", conn);
-            cmd.Parameters.AddWithValue("@cid", cid);
-            cmd.Parameters.AddWithValue("@dt", StringUtil.BuildDateTime(dt));
-            result = cmd.ExecuteNonQuery();
-            SqliteConnectPool.Return(conn);
+            try
+            {
+                // datetime() on both sides normalises the timestamps; an FI_StoreTime it cannot parse
+                // gives NULL and that row stays.
+                SQLiteCommand cmd = new SQLiteCommand("delete from  WELRITEC_FileInfo where CI_ID = @cid and datetime(FI_StoreTime) < datetime(@dt) ", conn);
+                cmd.Parameters.AddWithValue("@cid", cid);
+                cmd.Parameters.AddWithValue("@dt", StringUtil.BuildDateTime(dt));
+                result = cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                SqliteConnectPool.Return(conn);
+            }
             if (result > 0)
                 return true;
             else
@@ -77,14 +89,20 @@ namespace WELRITEC.DAL
         public virtual void DeleteFileInfo(String cid, String name, String path)
         {
             SQLiteConnection conn = SqliteConnectPool.Fetch();
-            SQLiteCommand cmd = new SQLiteCommand("delete from WELRITEC_FileInfo " +
-                " where CI_ID=@cid and FI_Name = @name" +
-                "  and FI_Path = @path", conn);
-            cmd.Parameters.AddWithValue("@cid", cid);
-            cmd.Parameters.AddWithValue("@name", name);
-            cmd.Parameters.AddWithValue("@path", path);
-            cmd.ExecuteNonQuery();
-            SqliteConnectPool.Return(conn);
+            try
+            {
+                SQLiteCommand cmd = new SQLiteCommand("delete from WELRITEC_FileInfo " +
+                    " where CI_ID=@cid and FI_Name = @name" +
+                    "  and FI_Path = @path", conn);
+                cmd.Parameters.AddWithValue("@cid", cid);
+                cmd.Parameters.AddWithValue("@name", name);
+                cmd.Parameters.AddWithValue("@path", path);
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                SqliteConnectPool.Return(conn);
+            }
         }
 
         /// <summary>
@@ -94,12 +112,18 @@ namespace WELRITEC.DAL
         public virtual void DeleteFileInfo(String cid)
         {
             SQLiteConnection conn = SqliteConnectPool.Fetch();
-            SQLiteCommand cmd = new SQLiteCommand("delete from WELRITEC_FileInfo " + (String.IsNullOrEmpty(cid) ? "" : "where CI_ID=@cid"), conn);
-            // The parameter is bound only when the WHERE clause that uses it exists.
-            if (!String.IsNullOrEmpty(cid))
-                cmd.Parameters.AddWithValue("@cid", cid);
-            cmd.ExecuteNonQuery();
-            SqliteConnectPool.Return(conn);
+            try
+            {
+                SQLiteCommand cmd = new SQLiteCommand("delete from WELRITEC_FileInfo " + (String.IsNullOrEmpty(cid) ? "" : "where CI_ID=@cid"), conn);
+                // The parameter is bound only when the WHERE clause that uses it exists.
+                if (!String.IsNullOrEmpty(cid))
+                    cmd.Parameters.AddWithValue("@cid", cid);
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                SqliteConnectPool.Return(conn);
+            }
         }
 
         /// <summary>
@@ -110,18 +134,24 @@ namespace WELRITEC.DAL
         {
             String exist = "";
             ISession session = SessionPool.Fetch();
-            IQuery query = session.CreateSQLQuery("select a.FI_ID from WELRITEC_FileInfo as a " +
-            " inner join WELRITEC_ConnectInfo as b " +
-            " on a.CI_ID = b.CI_ID and a.FI_Name = :name and a.CI_ID = :cid " +
-            "  and a.FI_Path = :path ");
-            query.SetString("name", name);
-            query.SetString("cid", cid);
-            query.SetString("path", path);
-            // The cast needs FI_ID to come back as a string; UniqueResult throws if more than one
-            // record matches.
-            exist = ((String)query.UniqueResult());
-            SessionPool.Return(session);
-            return exist;
+            try
+            {
+                IQuery query = session.CreateSQLQuery("select a.FI_ID from WELRITEC_FileInfo as a " +
+                " inner join WELRITEC_ConnectInfo as b " +
+                " on a.CI_ID = b.CI_ID and a.FI_Name = :name and a.CI_ID = :cid " +
+                "  and a.FI_Path = :path ");
+                query.SetString("name", name);
+                query.SetString("cid", cid);
+                query.SetString("path", path);
+                // The cast needs FI_ID to come back as a string; UniqueResult throws if more than one
+                // record matches.
+                exist = ((String)query.UniqueResult());
+                return exist;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -133,21 +163,27 @@ namespace WELRITEC.DAL
         {
             String exist = "";
             ISession session = SessionPool.Fetch();
-            IQuery query = session.CreateSQLQuery("select a.FI_ID from WELRITEC_FileInfo as a " +
-            " inner join WELRITEC_ConnectInfo as b " +
-            " on a.CI_ID = b.CI_ID and a.FI_Name = :name and a.CI_ID = :cid " +
-            "  and a.FI_Path = :path " +
-            " and ( a.FI_RemoteTime < :time or a.FI_Size <> :size)");
-            query.SetString("name", name);
-            query.SetString("cid", cid);
-            query.SetString("path", path);
-            query.SetString("time", StringUtil.BuildDateTime(time));
-            // size is bound as text; the <> compare then follows SQLite's type affinity for
-            // FI_Size.
-            query.SetString("size", size);
-            exist = ((String)query.UniqueResult());
-            SessionPool.Return(session);
-            return exist;
+            try
+            {
+                IQuery query = session.CreateSQLQuery("select a.FI_ID from WELRITEC_FileInfo as a " +
+                " inner join WELRITEC_ConnectInfo as b " +
+                " on a.CI_ID = b.CI_ID and a.FI_Name = :name and a.CI_ID = :cid " +
+                "  and a.FI_Path = :path " +
+                " and ( a.FI_RemoteTime < :time or a.FI_Size <> :size)");
+                query.SetString("name", name);
+                query.SetString("cid", cid);
+                query.SetString("path", path);
+                query.SetString("time", StringUtil.BuildDateTime(time));
+                // size is bound as text; the <> compare then follows SQLite's type affinity for
+                // FI_Size.
+                query.SetString("size", size);
+                exist = ((String)query.UniqueResult());
+                return exist;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -158,19 +194,25 @@ namespace WELRITEC.DAL
         {
             String exist = "";
             ISession session = SessionPool.Fetch();
-            IQuery query = session.CreateSQLQuery("select a.FI_ID from WELRITEC_FileInfo as a " +
-            " inner join WELRITEC_ConnectInfo as b " +
-            " on a.CI_ID = b.CI_ID and a.FI_Name = :name and a.CI_ID = :cid " +
-            "  and a.FI_Path = :path " +
-            " and ( a.FI_RemoteTime > :time or a.FI_Size <> :size)");
-            query.SetString("name", name);
-            query.SetString("cid", cid);
-            query.SetString("path", path);
-            query.SetString("time", StringUtil.BuildDateTime(time));
-            query.SetString("size", size);
-            exist = ((String)query.UniqueResult());
-            SessionPool.Return(session);
-            return exist;
+            try
+            {
+                IQuery query = session.CreateSQLQuery("select a.FI_ID from WELRITEC_FileInfo as a " +
+                " inner join WELRITEC_ConnectInfo as b " +
+                " on a.CI_ID = b.CI_ID and a.FI_Name = :name and a.CI_ID = :cid " +
+                "  and a.FI_Path = :path " +
+                " and ( a.FI_RemoteTime > :time or a.FI_Size <> :size)");
+                query.SetString("name", name);
+                query.SetString("cid", cid);
+                query.SetString("path", path);
+                query.SetString("time", StringUtil.BuildDateTime(time));
+                query.SetString("size", size);
+                exist = ((String)query.UniqueResult());
+                return exist;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         #endregion
@@ -182,16 +224,15 @@ namespace WELRITEC.DAL
         /// <param name="welriTec_FileInfo">WELRITEC_FileInfoInfo</param>
         public virtual void Add(WELRITEC_FileInfoInfo welriTec_FileInfo)
         {
+            ISession session = SessionPool.Fetch();
             try
             {
-                ISession session = SessionPool.Fetch();
                 session.Save(welriTec_FileInfo);
-                SessionPool.Return(session);
                 return;
             }
-            catch (Exception ex)
+            finally
             {
-
+                SessionPool.Return(session);
             }
         }
 
@@ -202,9 +243,15 @@ namespace WELRITEC.DAL
         public virtual void Update(WELRITEC_FileInfoInfo welriTec_FileInfo)
         {
             ISession session = SessionPool.Fetch();
-            session.Update(welriTec_FileInfo);
-            SessionPool.Return(session);
-            return;
+            try
+            {
+                session.Update(welriTec_FileInfo);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -214,9 +261,15 @@ namespace WELRITEC.DAL
         public virtual void Delete(WELRITEC_FileInfoInfo welriTec_FileInfo)
         {
             ISession session = SessionPool.Fetch();
-            session.Delete(welriTec_FileInfo);
-            SessionPool.Return(session);
-            return;
+            try
+            {
+                session.Delete(welriTec_FileInfo);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -226,21 +279,27 @@ namespace WELRITEC.DAL
         public virtual IList<WELRITEC_FileInfoInfo> FindAll()
         {
             ISession session = SessionPool.Fetch();
-            IList<WELRITEC_FileInfoInfo> welriTec_FileInfos = new List<WELRITEC_FileInfoInfo>();
-            System.Collections.IList list = session.CreateCriteria(typeof(WELRITEC_FileInfoInfo)).List();
-            if (null != list)
+            try
             {
-                for (int i = 0;i < list.Count;i++)
+                IList<WELRITEC_FileInfoInfo> welriTec_FileInfos = new List<WELRITEC_FileInfoInfo>();
+                System.Collections.IList list = session.CreateCriteria(typeof(WELRITEC_FileInfoInfo)).List();
+                if (null != list)
                 {
-                    WELRITEC_FileInfoInfo info = list[i] as WELRITEC_FileInfoInfo;
-                    if (null != info)
+                    for (int i = 0;i < list.Count;i++)
                     {
-                        welriTec_FileInfos.Add(info);
+                        WELRITEC_FileInfoInfo info = list[i] as WELRITEC_FileInfoInfo;
+                        if (null != info)
+                        {
+                            welriTec_FileInfos.Add(info);
+                        }
                     }
                 }
+                return welriTec_FileInfos;
             }
-            SessionPool.Return(session);
-            return welriTec_FileInfos;
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -250,11 +309,17 @@ namespace WELRITEC.DAL
         public virtual WELRITEC_FileInfoInfo FindById(WELRITEC_FileInfoInfo welriTec_FileInfo)
         {
             ISession session = SessionPool.Fetch();
-            IQuery query = session.CreateQuery(FindByIdSql);
-            query.SetString(FI_ID, welriTec_FileInfo.FI_ID);
-            WELRITEC_FileInfoInfo welriTec_FileInfoReturn = query.UniqueResult() as WELRITEC_FileInfoInfo;
-            SessionPool.Return(session);
-            return welriTec_FileInfoReturn;
+            try
+            {
+                IQuery query = session.CreateQuery(FindByIdSql);
+                query.SetString(FI_ID, welriTec_FileInfo.FI_ID);
+                WELRITEC_FileInfoInfo welriTec_FileInfoReturn = query.UniqueResult() as WELRITEC_FileInfoInfo;
+                return welriTec_FileInfoReturn;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
         #endregion
     }

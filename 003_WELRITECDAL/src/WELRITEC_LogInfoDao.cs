@@ -52,16 +52,20 @@ namespace WELRITEC.DAL
         {
             int result = 0;
             SQLiteConnection conn = SqliteConnectPool.Fetch();
-            // Both sides go through SQLite datetime() so the comparison is between normalised
-            // timestamps; a value datetime() cannot parse becomes NULL and that row is never
-            // deleted.
-            SQLiteCommand cmd = new SQLiteCommand("delete from  WELRITEC_LogInfo where CI_ID = @cid and datetime(LI_Time) < datetime(@dt)", conn);
-            cmd.Parameters.AddWithValue("@cid", cid);
-            cmd.Parameters.AddWithValue("@dt", StringUtil.BuildDateTime(dt));
-            result = cmd.ExecuteNonQuery();
-            // Reached only when the delete succeeds; an exception skips this return, and the
-            // connection never goes back to the pool.
-            SqliteConnectPool.Return(conn);
+            try
+            {
+                // Both sides go through SQLite datetime() so the comparison is between normalised
+                // timestamps; a value datetime() cannot parse becomes NULL and that row is never
+                // deleted.
+                SQLiteCommand cmd = new SQLiteCommand("delete from  WELRITEC_LogInfo where CI_ID = @cid and datetime(LI_Time) < datetime(@dt)", conn);
+                cmd.Parameters.AddWithValue("@cid", cid);
+                cmd.Parameters.AddWithValue("@dt", StringUtil.BuildDateTime(dt));
+                result = cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                SqliteConnectPool.Return(conn);
+            }
             if (result > 0)
                 return true;
             else
@@ -76,11 +80,17 @@ namespace WELRITEC.DAL
         public virtual IList<WELRITEC_LogInfoInfo> FindByConnectID(String cid)
         {
             ISession session = SessionPool.Fetch();
-            IQuery query = session.CreateQuery(FindByConnectIDSql);
-            query.SetString(CI_ID, cid);
-            IList<WELRITEC_LogInfoInfo> welriTec_LogInfos = query.List<WELRITEC_LogInfoInfo>();
-            SessionPool.Return(session);
-            return welriTec_LogInfos;
+            try
+            {
+                IQuery query = session.CreateQuery(FindByConnectIDSql);
+                query.SetString(CI_ID, cid);
+                IList<WELRITEC_LogInfoInfo> welriTec_LogInfos = query.List<WELRITEC_LogInfoInfo>();
+                return welriTec_LogInfos;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
         /// <summary>
         /// 删除指定连接的日志信息
@@ -88,20 +98,19 @@ namespace WELRITEC.DAL
         /// <param name="cid"></param>
         public virtual void DeleteByConnectID(String cid)
         {
+            SQLiteConnection conn = SqliteConnectPool.Fetch();
             try
             {
-
-                SQLiteConnection conn = SqliteConnectPool.Fetch();
                 // The parameter is added only when the WHERE clause exists, so the statement and
                 // its parameters always agree.
                 SQLiteCommand cmd = new SQLiteCommand("delete FROM WELRITEC_LogInfo " + (String.IsNullOrEmpty(cid) ? "" : "  WHERE CI_ID = @cid"), conn);
                 if (!String.IsNullOrEmpty(cid))
                     cmd.Parameters.AddWithValue("@cid", cid);
                 cmd.ExecuteNonQuery();
-                SqliteConnectPool.Return(conn);
             }
-            catch (Exception ex)
+            finally
             {
+                SqliteConnectPool.Return(conn);
             }
         }
 
@@ -114,9 +123,15 @@ namespace WELRITEC.DAL
             // The session is returned right after Save, so the insert is written only if the pool
             // or session setup flushes it.
             ISession session = SessionPool.Fetch();
-            session.Save(welriTec_LogInfo);
-            SessionPool.Return(session);
-            return;
+            try
+            {
+                session.Save(welriTec_LogInfo);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -126,9 +141,15 @@ namespace WELRITEC.DAL
         public virtual void Update(WELRITEC_LogInfoInfo welriTec_LogInfo)
         {
             ISession session = SessionPool.Fetch();
-            session.Update(welriTec_LogInfo);
-            SessionPool.Return(session);
-            return;
+            try
+            {
+                session.Update(welriTec_LogInfo);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -138,9 +159,15 @@ namespace WELRITEC.DAL
         public virtual void Delete(WELRITEC_LogInfoInfo welriTec_LogInfo)
         {
             ISession session = SessionPool.Fetch();
-            session.Delete(welriTec_LogInfo);
-            SessionPool.Return(session);
-            return;
+            try
+            {
+                session.Delete(welriTec_LogInfo);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -152,10 +179,16 @@ namespace WELRITEC.DAL
             // This empty list is replaced by the query result and serves only as a placeholder.
             IList<WELRITEC_LogInfoInfo> welriTec_LogInfos = new List<WELRITEC_LogInfoInfo>();
             ISession session = SessionPool.Fetch();
-            IQuery query = session.CreateQuery("from  WELRITEC_LogInfoInfo");
-            welriTec_LogInfos = query.List<WELRITEC_LogInfoInfo>();
-            SessionPool.Return(session);
-            return welriTec_LogInfos;
+            try
+            {
+                IQuery query = session.CreateQuery("from  WELRITEC_LogInfoInfo");
+                welriTec_LogInfos = query.List<WELRITEC_LogInfoInfo>();
+                return welriTec_LogInfos;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -165,11 +198,17 @@ namespace WELRITEC.DAL
         public virtual WELRITEC_LogInfoInfo FindById(WELRITEC_LogInfoInfo welriTec_LogInfo)
         {
             ISession session = SessionPool.Fetch();
-            IQuery query = session.CreateQuery(FindByIdSql);
-            query.SetString(LI_ID, welriTec_LogInfo.LI_ID);
-            WELRITEC_LogInfoInfo welriTec_LogInfoReturn = query.UniqueResult() as WELRITEC_LogInfoInfo;
-            SessionPool.Return(session);
-            return welriTec_LogInfoReturn;
+            try
+            {
+                IQuery query = session.CreateQuery(FindByIdSql);
+                query.SetString(LI_ID, welriTec_LogInfo.LI_ID);
+                WELRITEC_LogInfoInfo welriTec_LogInfoReturn = query.UniqueResult() as WELRITEC_LogInfoInfo;
+                return welriTec_LogInfoReturn;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
         #endregion
     }

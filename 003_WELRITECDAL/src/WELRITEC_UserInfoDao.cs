@@ -34,9 +34,15 @@ namespace WELRITEC.DAL
         public virtual void Add(WELRITEC_UserInfoInfo welriTec_UserInfo)
         {
             ISession session = SessionPool.Fetch();
-            session.Save(welriTec_UserInfo);
-            SessionPool.Return(session);
-            return;
+            try
+            {
+                session.Save(welriTec_UserInfo);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -46,9 +52,15 @@ namespace WELRITEC.DAL
         public virtual void Update(WELRITEC_UserInfoInfo welriTec_UserInfo)
         {
             ISession session = SessionPool.Fetch();
-            session.Update(welriTec_UserInfo);
-            SessionPool.Return(session);
-            return;
+            try
+            {
+                session.Update(welriTec_UserInfo);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -58,9 +70,15 @@ namespace WELRITEC.DAL
         public virtual void Delete(WELRITEC_UserInfoInfo welriTec_UserInfo)
         {
             ISession session = SessionPool.Fetch();
-            session.Delete(welriTec_UserInfo);
-            SessionPool.Return(session);
-            return;
+            try
+            {
+                session.Delete(welriTec_UserInfo);
+                return;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -70,23 +88,29 @@ namespace WELRITEC.DAL
         public virtual IList<WELRITEC_UserInfoInfo> FindAll()
         {
             ISession session = SessionPool.Fetch();
-            IList<WELRITEC_UserInfoInfo> welriTec_UserInfos = new List<WELRITEC_UserInfoInfo>();
-
-            System.Collections.IList list = session.CreateCriteria(typeof(WELRITEC_UserInfoInfo)).List();
-            if (null != list)
+            try
             {
-                for (int i = 0;i < list.Count;i++)
+                IList<WELRITEC_UserInfoInfo> welriTec_UserInfos = new List<WELRITEC_UserInfoInfo>();
+
+                System.Collections.IList list = session.CreateCriteria(typeof(WELRITEC_UserInfoInfo)).List();
+                if (null != list)
                 {
-                    WELRITEC_UserInfoInfo info = list[i] as WELRITEC_UserInfoInfo;
-                    if (null != info)
+                    for (int i = 0;i < list.Count;i++)
                     {
-                        welriTec_UserInfos.Add(info);
+                        WELRITEC_UserInfoInfo info = list[i] as WELRITEC_UserInfoInfo;
+                        if (null != info)
+                        {
+                            welriTec_UserInfos.Add(info);
+                        }
                     }
                 }
-            }
 
-            SessionPool.Return(session);
-            return welriTec_UserInfos;
+                return welriTec_UserInfos;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
 
         /// <summary>
@@ -96,14 +120,20 @@ namespace WELRITEC.DAL
         public virtual WELRITEC_UserInfoInfo FindById(WELRITEC_UserInfoInfo welriTec_UserInfo)
         {
             ISession session = SessionPool.Fetch();
-            IQuery query = session.CreateQuery(FindByIdSql);
+            try
+            {
+                IQuery query = session.CreateQuery(FindByIdSql);
 
-            query.SetString(UI_UserID, welriTec_UserInfo.UI_UserID);
+                query.SetString(UI_UserID, welriTec_UserInfo.UI_UserID);
 
-            WELRITEC_UserInfoInfo welriTec_UserInfoReturn = query.UniqueResult() as WELRITEC_UserInfoInfo;
+                WELRITEC_UserInfoInfo welriTec_UserInfoReturn = query.UniqueResult() as WELRITEC_UserInfoInfo;
 
-            SessionPool.Return(session);
-            return welriTec_UserInfoReturn;
+                return welriTec_UserInfoReturn;
+            }
+            finally
+            {
+                SessionPool.Return(session);
+            }
         }
         #endregion
     }

@@ -13,7 +13,7 @@ namespace FtpFileSynchronizer.Tests
 {
     /// <summary>
     /// The rules the sync jobs rest on: schedule times, date strings, FTP listings, the log-mode
-    /// filter, data-clear deletes from several threads and the Windows start entry.
+    /// filter, data-clear deletes from several threads, failed saves and the Windows start entry.
     /// </summary>
     public class RulesTests
     {
@@ -144,6 +144,26 @@ namespace FtpFileSynchronizer.Tests
             foreach (Thread t in clears) t.Start();
             foreach (Thread t in clears) t.Join();
             Assert.Null(failure);
+        }
+
+        [Fact]
+        public void AFailedSaveThrowsAndItsSessionIsClosed()
+        {
+            TestUtil.ClearDatabase();
+            WELRITEC_ConnectInfoInfo cii = TestUtil.NewConnect("dup", "/tmp", TransferDirection.Download, TransferMode.Diffrent);
+            WELRITEC_FileInfoInfo fi = new WELRITEC_FileInfoInfo();
+            fi.FI_ID = Guid.NewGuid().ToString();
+            fi.FI_Name = "a.txt";
+            fi.WELRITEC_ConnectInfoInfo = cii;
+            WELRITEC_FileInfo.Instance.Add(fi);
+            Assert.ThrowsAny<Exception>(() => WELRITEC_FileInfo.Instance.Add(fi));
+
+            WELRITEC_ConnectInfoInfo copy = new WELRITEC_ConnectInfoInfo();
+            copy.CI_ID = cii.CI_ID;
+            NHibernate.ISession session = SessionPool.Fetch();
+            session.Save(copy);
+            Assert.ThrowsAny<Exception>(() => SessionPool.Return(session));
+            Assert.False(session.IsOpen);
         }
 
         [Fact]
