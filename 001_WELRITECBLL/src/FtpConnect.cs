@@ -51,9 +51,8 @@ namespace WELRITEC.BLL
                     connectList = (ListView)objs[4];
                     jobList = (ListView)objs[5];
 
-                    // If any parameter is missing, the method returns before lh is created. The
-                    // finally block still runs and will use currentConnectItem and cii as they
-                    // stand.
+                    // If any parameter is missing, the method returns before lh is created, and
+                    // the finally block then has nothing to reset or log.
                     if (aci == null || cii == null || currentConnectItem == null || notifyIcon == null || connectList == null || jobList == null)
                     {                        
                         return;
@@ -72,28 +71,32 @@ namespace WELRITEC.BLL
             }
             catch (Exception e)
             {
-                // This relies on lh already being set. An exception thrown before line 57 would
-                // make this call fail inside the catch.
-                lh.WriteLog("BeginConnectFtp()发生异常：" + e.Message);
+                // An exception thrown before lh is created has no log to go to.
+                if (lh != null)
+                    lh.WriteLog("BeginConnectFtp()发生异常：" + e.Message);
             }
             finally
             {
-                //将速度归0
-                currentConnectItem.SubItems[2].Text = "0";
-                //位置最后一次运行时间
-                cii.CI_LastRunTime = StringUtil.BuildDateTime(DateTime.Now.ToString());
-                //更新到数据库
-                WELRITEC_ConnectInfo.Instance.Update(cii);
+                // lh exists only once every parameter has been read.
+                if (lh != null)
+                {
+                    //将速度归0
+                    currentConnectItem.SubItems[2].Text = "0";
+                    //位置最后一次运行时间
+                    cii.CI_LastRunTime = StringUtil.BuildDateTime(DateTime.Now.ToString());
+                    //更新到数据库
+                    WELRITEC_ConnectInfo.Instance.Update(cii);
 
-                //修改表格为上一次运行情况
-                FtpShare.UpdateConnectRunInfo(cii, currentConnectItem);
-                //处理日志   
-                lh.DealWithLogFileSize();
-                // The final flush runs on every outcome. It writes to file and database only after
-                // the run time has been saved.
-                lh.WriteLog("写入缓存日志");
-                lh.WriteLogToFile();
-                lh.WriteLogToDB();
+                    //修改表格为上一次运行情况
+                    FtpShare.UpdateConnectRunInfo(cii, currentConnectItem);
+                    //处理日志   
+                    lh.DealWithLogFileSize();
+                    // The final flush runs on every outcome. It writes to file and database only
+                    // after the run time has been saved.
+                    lh.WriteLog("写入缓存日志");
+                    lh.WriteLogToFile();
+                    lh.WriteLogToDB();
+                }
             }
         }
 

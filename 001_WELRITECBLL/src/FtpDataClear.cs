@@ -45,8 +45,8 @@ namespace WELRITEC.BLL
                     connectList = (ListView)parms[4];
                     jobList = (ListView)parms[5];
                     dt = (string)parms[6];
-                    // If any argument is missing, nothing runs, but the finally block still runs
-                    // and needs lh and currentConnectItem.
+                    // If any argument is missing, nothing runs, and the finally block then has
+                    // nothing to reset or log.
                     if (aci != null && cii != null && currentConnectItem != null && notifyIcon != null && connectList != null && jobList != null && !String.IsNullOrEmpty(dt))
                     {
                         //创建日志辅助类实例
@@ -62,21 +62,27 @@ namespace WELRITEC.BLL
             }
             catch (Exception ex)
             {
-                lh.WriteLog("DelOutTimeData()发生异常：" + ex.Message);
+                // An exception thrown before lh is created has no log to go to.
+                if (lh != null)
+                    lh.WriteLog("DelOutTimeData()发生异常：" + ex.Message);
             }
             finally
             {
-                // Sub-items 5 and 6 of the connection row are reset and given the next cleanup
-                // time, whether or not the cleanup succeeded.
-                currentConnectItem.SubItems[5].Text = "0";
-                currentConnectItem.SubItems[6].Text = FtpShare.GetNextDataClearHappenTime(cii);
+                // lh exists only once every argument has been read.
+                if (lh != null)
+                {
+                    // Sub-items 5 and 6 of the connection row are reset and given the next cleanup
+                    // time, whether or not the cleanup succeeded.
+                    currentConnectItem.SubItems[5].Text = "0";
+                    currentConnectItem.SubItems[6].Text = FtpShare.GetNextDataClearHappenTime(cii);
 
-                lh.DealWithLogFileSize();
+                    lh.DealWithLogFileSize();
 
-                // This entry is added before the flush so it appears in the text log.
-                lh.WriteLog("写入缓存日志");
-                lh.WriteLogToFile();
-                lh.WriteLogToDB();
+                    // This entry is added before the flush so it appears in the text log.
+                    lh.WriteLog("写入缓存日志");
+                    lh.WriteLogToFile();
+                    lh.WriteLogToDB();
+                }
             }
         }
 

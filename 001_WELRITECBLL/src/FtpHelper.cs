@@ -143,6 +143,8 @@ namespace WELRITEC.BLL
                 {
                     lh.WriteLog("服务器连接", "连接失败", EventResult.Fail);
                     ShowBalloontip("服务器拒绝连接", false);
+                    clientSocket.Close();
+                    clientSocket = null;
                     return false;
                 }
                 lh.WriteLog("服务器连接", "服务器连接成功", EventResult.Succeed);
@@ -158,6 +160,8 @@ namespace WELRITEC.BLL
                 {
                     lh.WriteLog("登陆", "登陆FTP服务器失败", EventResult.Fail);
                     ShowBalloontip("登陆FTP服务器失败", false);
+                    clientSocket.Close();
+                    clientSocket = null;
                     return false;
                 }
             }
@@ -263,9 +267,7 @@ namespace WELRITEC.BLL
                 info.FI_IsDirectory = false;
                 info.FI_Name = file.Name;
                 info.FI_Path = currentDir;
-                // Local sizes are pushed through int.Parse, so a file of 2 GB or more throws an
-                // OverflowException here.
-                info.FI_Size = int.Parse(file.Length.ToString());
+                info.FI_Size = file.Length;
                 info.FI_LocalTime = StringUtil.BuildDateTime(file.LastWriteTime.ToString());
                 list.Add(info);
             }
@@ -301,56 +303,64 @@ namespace WELRITEC.BLL
 
             mes = "";
 
-            // Reading stops at the first short read rather than at end of stream. A listing that
-            // arrives in several TCP segments smaller than the buffer can be cut short.
-            while (true)
-            {
-                int bytes = cSocket.Receive(buffer, buffer.Length, SocketFlags.None);
-                mes += Encoding.Default.GetString(buffer, 0, bytes);//不足对UNICODE支持
-                if (bytes < buffer.Length)
-                {
-                    break;
-                }
-            }
-
             List<WELRITEC_FileInfoInfo> files = new List<WELRITEC_FileInfoInfo>();
 
-            string[] cmd_array = mes.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
-
-            FileListStyle listStyle = GuessFileListStyle(cmd_array);
-
-            foreach (string rfile in cmd_array)
+            try
             {
-                // On Unknown style nothing is parsed and the list comes back empty. The ".."
-                // placeholder also keeps an unparsed record out of the results.
-                if (listStyle != FileListStyle.Unknown && rfile != "")
+                // The server closes the data connection at the end of the listing, so reading goes
+                // on until a read returns nothing; a short read may be only one of several segments.
+                while (true)
                 {
-                    WELRITEC_FileInfoInfo file = new WELRITEC_FileInfoInfo();
-                    file.FI_Name = "..";
-                    switch (listStyle)
+                    int bytes = cSocket.Receive(buffer, buffer.Length, SocketFlags.None);
+                    mes += Encoding.Default.GetString(buffer, 0, bytes);//不足对UNICODE支持
+                    if (bytes == 0)
                     {
-                        case FileListStyle.UnixStyle:
-                            file = ParseFileStructFromUnixStyleRecord(rfile, currentDir);
-                            break;
-                        case FileListStyle.WindowsStyle:
-                            file = ParseFileStructFromWindowsStyleRecord(rfile, currentDir);
-                            break;
-                        default:
-                            break;
+                        break;
                     }
-                    if (file.FI_Name != "." && file.FI_Name != "..")
+                }
+
+                string[] cmd_array = mes.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries);
+
+                FileListStyle listStyle = GuessFileListStyle(cmd_array);
+
+                foreach (string rfile in cmd_array)
+                {
+                    // On Unknown style nothing is parsed and the list comes back empty. The ".."
+                    // placeholder also keeps an unparsed record out of the results. A Unix
+                    // listing's "total N" line is no record.
+                    if (listStyle != FileListStyle.Unknown && rfile != "" && !rfile.StartsWith("total"))
                     {
-                        files.Add(file);
+                        WELRITEC_FileInfoInfo file = new WELRITEC_FileInfoInfo();
+                        file.FI_Name = "..";
+                        switch (listStyle)
+                        {
+                            case FileListStyle.UnixStyle:
+                                file = ParseFileStructFromUnixStyleRecord(rfile, currentDir);
+                                break;
+                            case FileListStyle.WindowsStyle:
+                                file = ParseFileStructFromWindowsStyleRecord(rfile, currentDir);
+                                break;
+                            default:
+                                break;
+                        }
+                        if (file.FI_Name != "." && file.FI_Name != "..")
+                        {
+                            files.Add(file);
+                        }
                     }
                 }
             }
-            cSocket.Close();
-            // The closing 226 has to be read after the data socket is closed, or it would be taken
-            // as the reply to the next command.
-            readReply();
-            if (retValue != 226)
+            finally
             {
-                lh.WriteLog(reply);
+                cSocket.Close();
+                // The closing 226 has to be read after the data socket is closed, or it would be
+                // taken as the reply to the next command; a record that fails to parse still
+                // leaves the control channel in step.
+                readReply();
+                if (retValue != 226)
+                {
+                    lh.WriteLog(reply);
+                }
             }
             return files.ToArray();
         }
@@ -388,12 +398,12 @@ namespace WELRITEC.BLL
         /// </summary>
         public void download(string remFileName)
         {
-            download(remFileName, "", false);
+            download(remFileName, Path.Combine(cii.CI_LocalPath, remFileName), false);
         }
 
         public void download(string remFileName, bool resume)
         {
-            download(remFileName, "", resume);
+            download(remFileName, Path.Combine(cii.CI_LocalPath, remFileName), resume);
         }
 
         public void download(string remFileName, string locFileName)
@@ -404,6 +414,7 @@ namespace WELRITEC.BLL
         public void download(string remFileName, string locFileName, bool resume)
         {
             Socket cSocket = Createnewsocket();//创建传输的socket
+            FileStream output = null;
             sendCommand("retr " + remFileName);
             switch (retValue)
             {
@@ -429,7 +440,7 @@ namespace WELRITEC.BLL
                         {
                             Directory.CreateDirectory(locFileName.Replace(remFileName, ""));
                         }
-                        FileStream output = new FileStream(locFileName, FileMode.Create);
+                        output = new FileStream(locFileName, FileMode.Create);
 
                         ShowProgress(cii.CI_Name, remFileName, "下载文件",100,1);
                         byte[] buffer = new byte[aci.AC_BufferSize];
@@ -442,7 +453,8 @@ namespace WELRITEC.BLL
                             receiveBytes = cSocket.Receive(buffer);//继续接受
 
                             // Cancelling throws; the catch below removes the job row, closes the
-                            // data socket and logs a failure, leaving the partial file on disk.
+                            // partial file and the data socket and logs a failure, leaving the
+                            // partial file on disk.
                             DealWithUserStop();
 
                             //进度条递增
@@ -473,6 +485,10 @@ namespace WELRITEC.BLL
                     catch
                     {
                         DeleteItemFromListView(cii.CI_Name);
+                        if (output != null)
+                        {
+                            output.Close();
+                        }
                         cSocket.Close(); //关闭数据Socket
                         if (retValue != 226)
                         {
@@ -569,8 +585,16 @@ namespace WELRITEC.BLL
                         catch
                         {
                             DeleteItemFromListView(cii.CI_Name);
+                            if (input != null)
+                            {
+                                input.Close();
+                            }
                             cSocket.Shutdown(SocketShutdown.Both);
                             cSocket.Close();
+                            if (retValue != 226)
+                            {
+                                readReply();
+                            }
                             lh.WriteLog("文件上传", remFileName, EventResult.Fail);
                         }
                     }
@@ -841,7 +865,7 @@ namespace WELRITEC.BLL
             {
                 //不是目录
                 //下面应该是大小了
-                f.FI_Size = int.Parse(_cutSubstringFromStringWithTrim(ref processstr, ' ', 0));
+                f.FI_Size = long.Parse(_cutSubstringFromStringWithTrim(ref processstr, ' ', 0));
                 f.FI_IsDirectory = false;
                 f.FI_Path = currentDir;
             }
@@ -906,7 +930,7 @@ namespace WELRITEC.BLL
             string froup = _cutSubstringFromStringWithTrim(ref processstr, ' ', 0);
 
             //文件大小
-            f.FI_Size = int.Parse(_cutSubstringFromStringWithTrim(ref processstr, ' ', 0));
+            f.FI_Size = long.Parse(_cutSubstringFromStringWithTrim(ref processstr, ' ', 0));
 
             //修改日期的第三部分(时间或年份)
             string time = processstr.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[2];
@@ -965,8 +989,8 @@ namespace WELRITEC.BLL
         /// <returns>返回Socket</returns>
         public Socket Createnewsocket()
         {
-            //建立数据传送的Socket
-            sendCommand("type a");
+            //建立数据传送的Socket，以二进制方式传输，文件原样不变
+            sendCommand("type i");
 
             sendCommand("pasv");
 

@@ -82,9 +82,8 @@ namespace WELRITEC.BLL{
             {
                 try
                 {
-                    // The value stored is the application directory, not the path to the
-                    // executable.
-                    rk.SetValue("FtpFileSynchronizer.exe", AppDomain.CurrentDomain.BaseDirectory);
+                    // The value stored is the path to the executable that Windows starts at logon.
+                    rk.SetValue("FtpFileSynchronizer.exe", System.Windows.Forms.Application.ExecutablePath);
                     localMachine.Close();
                 }
                 catch { }
@@ -98,6 +97,7 @@ namespace WELRITEC.BLL{
                 }
                 catch { }
             }
+            rk.Close();
         }
     }
 }

@@ -20,7 +20,7 @@ namespace WELRITEC.Model
         /// <summary>
         /// An int, so sizes above int.MaxValue bytes (about 2 GB) cannot be held.
         /// </summary>
-        private int m_fI_Size = 0;
+        private long m_fI_Size = 0;
         /// <summary>
         /// These time strings stay null until set, and are then omitted from XML; comparing them
         /// depends on the writer keeping one text format.
@@ -69,7 +69,7 @@ namespace WELRITEC.Model
         /// 文件大小
         /// </summary>
         [XmlElement(ElementName = "FI_Size")]
-        public virtual int FI_Size
+        public virtual long FI_Size
         {
             get { return m_fI_Size; }
             set { m_fI_Size = value; }

@@ -67,15 +67,22 @@ namespace FtpFileSynchronizer.Tests
 
         private string Remote(string name) { return Path.Combine(ftp.Pub, name); }
 
+        private FtpHelper Helper(WELRITEC_ConnectInfoInfo cii)
+        {
+            return new FtpHelper(cii, aci, TestUtil.Field<NotifyIcon>(main, "notifyIcon1"), TestUtil.Field<ListView>(main, "listView1"),
+                TestUtil.Field<ListView>(main, "listView2"), new LogHelper(aci, cii));
+        }
+
         [Fact]
         public void DifferentialDownloadFetchesNewAndChangedFilesOnly()
         {
             string local = TestUtil.NewFolder();
             string copy = Path.Combine(local, "pub", "a.txt");
-            File.WriteAllText(Remote("a.txt"), "one");
+            // Line ends come over unchanged: the transfer is binary.
+            File.WriteAllText(Remote("a.txt"), "o\r\nne\n");
             WELRITEC_ConnectInfoInfo cii = TestUtil.NewConnect("dl", local, TransferDirection.Download, TransferMode.Diffrent);
             Run(cii);
-            Assert.Equal("one", File.ReadAllText(copy));
+            Assert.Equal("o\r\nne\n", File.ReadAllText(copy));
             Assert.Single(Records(cii));
             File.WriteAllText(copy, "kept");
             Run(cii);
@@ -105,10 +112,10 @@ namespace FtpFileSynchronizer.Tests
         public void UploadSendsNewAndChangedFilesOrEveryFileWhenComplete()
         {
             string local = TestUtil.NewFolder();
-            File.WriteAllText(Path.Combine(local, "b.txt"), "one");
+            File.WriteAllText(Path.Combine(local, "b.txt"), "o\r\nne\n");
             WELRITEC_ConnectInfoInfo cii = TestUtil.NewConnect("up", local, TransferDirection.Upload, TransferMode.Diffrent);
             Run(cii);
-            Assert.Equal("one", File.ReadAllText(Remote("b.txt")));
+            Assert.Equal("o\r\nne\n", File.ReadAllText(Remote("b.txt")));
             Assert.Single(Records(cii));
             File.WriteAllText(Remote("b.txt"), "remote");
             Run(cii);
@@ -250,6 +257,60 @@ namespace FtpFileSynchronizer.Tests
 
             LogHelper.WriteAppRunLog("started");
             Assert.Contains("]->started", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log", "AppRunLog.txt")));
+        }
+
+        [Fact]
+        public void RunsStartedWithoutTheirArgumentsEndQuietly()
+        {
+            new FtpConnect().BeginConnectFtp(new object[6]);
+            new FtpDataClear().DelOutTimeData(new object[7]);
+            WELRITEC_ConnectInfoInfo cii = TestUtil.NewConnect("nodate", TestUtil.NewFolder(), TransferDirection.Download, TransferMode.Diffrent);
+            List<object> args = Args(Row(cii)).ToList();
+            args.Add("");
+            new FtpDataClear().DelOutTimeData(args.ToArray());
+        }
+
+        [Fact]
+        public void HelperDownloadsByNameAndACancelledTransferClosesItsFileAndReadsItsReply()
+        {
+            string local = TestUtil.NewFolder();
+            File.WriteAllText(Remote("a.txt"), "one");
+            File.WriteAllText(Path.Combine(local, "b.txt"), "two");
+            WELRITEC_ConnectInfoInfo cii = TestUtil.NewConnect("helper", local, TransferDirection.Download, TransferMode.Diffrent);
+            FtpHelper fh = Helper(cii);
+            Assert.True(fh.ConnectToFtp());
+            fh.download("a.txt");
+            Assert.Equal("one", File.ReadAllText(Path.Combine(local, "a.txt")));
+
+            FtpHelper.currentStopConnectId = cii.CI_ID + "|";
+            fh.download("a.txt", Path.Combine(local, "c", "a.txt"));
+            new FileStream(Path.Combine(local, "c", "a.txt"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+            FtpHelper.currentStopConnectId = cii.CI_ID + "|";
+            fh.upload("b.txt", Path.Combine(local, "b.txt"));
+            new FileStream(Path.Combine(local, "b.txt"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
+            // The cancelled upload has read its transfer reply, so the next command reads its own.
+            Assert.StartsWith("226", TestUtil.Field<string>(fh, "reply"));
+            fh.close();
+        }
+
+        [Fact]
+        public void ListingIsReadToItsEndPastTheTotalLineAndAFailedParseLeavesTheRepliesInStep()
+        {
+            using (ListingServer server = new ListingServer())
+            {
+                server.Listings.Enqueue(new[] { "total 8\r\n-rw-r--r-- 1 ftp ftp 3000000000 Jan 29  2024 big.iso\r\n", "-rw-r--r-- 1 ftp ftp 5 Jan 29  2024 a.txt\r\n" });
+                server.Listings.Enqueue(new[] { "-rw-r--r-- 1 ftp ftp 5 Jbn 29  2024 bad.txt\r\n" });
+                WELRITEC_ConnectInfoInfo cii = TestUtil.NewConnect("listing", TestUtil.NewFolder(), TransferDirection.Download, TransferMode.Diffrent);
+                cii.CI_Port = server.Port;
+                FtpHelper fh = Helper(cii);
+                Assert.True(fh.ConnectToFtp());
+                IList<WELRITEC_FileInfoInfo> files = fh.getFileDetailList("", "/pub");
+                Assert.Equal(new[] { "big.iso", "a.txt" }, files.Select(f => f.FI_Name));
+                Assert.Equal(3000000000L, files[0].FI_Size);
+                Assert.ThrowsAny<FormatException>(() => fh.getFileDetailList("", "/pub"));
+                Assert.True(fh.chdir("sub"));
+                fh.close();
+            }
         }
 
         [Fact]

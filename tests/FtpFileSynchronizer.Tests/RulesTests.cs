@@ -171,7 +171,7 @@ namespace FtpFileSynchronizer.Tests
         {
             WELRITEC_AppConfig.Instance.SetAutoStart(true);
             RegistryKey run = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
-            Assert.Equal(AppDomain.CurrentDomain.BaseDirectory, run.GetValue("FtpFileSynchronizer.exe"));
+            Assert.Equal(System.Windows.Forms.Application.ExecutablePath, run.GetValue("FtpFileSynchronizer.exe"));
             WELRITEC_AppConfig.Instance.SetAutoStart(false);
             run = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
             Assert.Null(run.GetValue("FtpFileSynchronizer.exe"));

@@ -4,7 +4,10 @@ using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using WELRITEC.BLL;
@@ -139,6 +142,7 @@ namespace FtpFileSynchronizer.Tests
 
     /// <summary>
     /// A vsftpd on 127.0.0.1, anonymous with write access under /pub; stopped by its process id.
+    /// It converts line ends in ASCII mode, so a transfer that is not binary changes the file.
     /// </summary>
     public class FtpServer : IDisposable
     {
@@ -159,7 +163,8 @@ namespace FtpFileSynchronizer.Tests
             File.WriteAllText(conf, "listen=YES\nlisten_address=127.0.0.1\nlisten_port=" + Port + "\nbackground=NO\n" +
                 "anonymous_enable=YES\nanon_root=" + Root + "\nno_anon_password=YES\nwrite_enable=YES\n" +
                 "anon_upload_enable=YES\nanon_mkdir_write_enable=YES\nanon_other_write_enable=YES\nanon_umask=022\n" +
-                "local_enable=NO\npasv_address=127.0.0.1\nsecure_chroot_dir=/var/run/vsftpd/empty\nseccomp_sandbox=NO\n");
+                "local_enable=NO\npasv_address=127.0.0.1\nsecure_chroot_dir=/var/run/vsftpd/empty\nseccomp_sandbox=NO\n" +
+                "ascii_upload_enable=YES\nascii_download_enable=YES\n");
             process = Process.Start(new ProcessStartInfo("/usr/sbin/vsftpd", conf) { UseShellExecute = false });
             TestUtil.WaitFor(() =>
             {
@@ -172,6 +177,75 @@ namespace FtpFileSynchronizer.Tests
         {
             process.Kill();
             process.WaitForExit();
+        }
+    }
+
+    /// <summary>
+    /// A one-client FTP server on 127.0.0.1 that accepts any login and answers each LIST with the
+    /// next listing of Listings, written part by part a moment apart, then 226.
+    /// </summary>
+    public class ListingServer : IDisposable
+    {
+        public readonly Queue<string[]> Listings = new Queue<string[]>();
+        private readonly TcpListener control = new TcpListener(IPAddress.Loopback, 0);
+
+        public int Port { get { return ((IPEndPoint)control.LocalEndpoint).Port; } }
+
+        public ListingServer()
+        {
+            control.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        private void Serve()
+        {
+            try
+            {
+                using (Socket client = control.AcceptSocket())
+                using (StreamReader reader = new StreamReader(new NetworkStream(client)))
+                {
+                    Action<string> reply = text => client.Send(Encoding.ASCII.GetBytes(text + "\r\n"));
+                    TcpListener data = null;
+                    reply("220 ready");
+                    string line;
+                    while ((line = reader.ReadLine()) != null)
+                    {
+                        string command = line.Split(' ')[0].ToUpper();
+                        if (command == "USER") reply("331 password");
+                        else if (command == "PASS") reply("230 logged in");
+                        else if (command == "CWD") reply("250 ok");
+                        else if (command == "PASV")
+                        {
+                            data = new TcpListener(IPAddress.Loopback, 0);
+                            data.Start();
+                            int port = ((IPEndPoint)data.LocalEndpoint).Port;
+                            reply("227 Entering Passive Mode (127,0,0,1," + port / 256 + "," + port % 256 + ")");
+                        }
+                        else if (command == "LIST")
+                        {
+                            reply("150 listing");
+                            using (Socket transfer = data.AcceptSocket())
+                            {
+                                foreach (string part in Listings.Dequeue())
+                                {
+                                    transfer.Send(Encoding.ASCII.GetBytes(part));
+                                    Thread.Sleep(200);
+                                }
+                            }
+                            data.Stop();
+                            reply("226 done");
+                        }
+                        else reply("200 ok");
+                    }
+                }
+            }
+            catch (SocketException) { }
+            catch (IOException) { }
+        }
+
+        public void Dispose()
+        {
+            control.Stop();
         }
     }
 }
