@@ -82,7 +82,7 @@ namespace WELRITEC.WinForm
         private RadioButton radioButton_StartMode_HandStart;
         private RadioButton radioButton_StartMode_AutoStart;
         /// <summary>
-        /// Set by the Add menu item and cleared only after a successful insert.
+        /// Set by the Add menu item and cleared after a successful insert or a tree click.
         /// </summary>
         private bool isAddMode;
         private ComboBox comboBox_DataClear_Second;
@@ -439,8 +439,10 @@ namespace WELRITEC.WinForm
         private void treeView1_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
             // The root node is level 0 and was created with text only, so its Name is "".
-            // Connection nodes are level 1 and carry CI_ID in Name.
+            // Connection nodes are level 1 and carry CI_ID in Name. A click ends add mode, so Save
+            // then updates the clicked connection.
             currentConnectID = e.Node.Name;
+            isAddMode = false;
             if (e.Node.Level > 0)
             {
                 this.GetConnectInfo(e.Node.Name);
@@ -584,6 +586,8 @@ namespace WELRITEC.WinForm
                 WELRITEC.BLL.WELRITEC_LogInfo.Instance.DeleteByConnectID(currentEditModel.CI_ID);
                 this.currentEditModel = null;
                 this.ReSetEditoArea();
+                // With no record loaded, the editor is disabled until a node or Add is chosen.
+                this.SetEditoArea(false);
                 this.BindDataForTreeView();
                 this.treeView1.ExpandAll();
                 // The main form's list is refreshed so the deleted connection disappears there

@@ -190,14 +190,14 @@ namespace WELRITEC.WinForm
                     FileInfo clientfile = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + "/conns.data");//连接信息文件
                     if (!clientfile.Exists)
                     {
-                        clientfile.Create();
+                        clientfile.Create().Close();
                     }
                     StreamReader myread = new StreamReader(clientfile.FullName);//读取连接信息
                     while (!myread.EndOfStream)//连接数据库
                     {
                         // conns.data is made of "[name]" header lines, each followed by key=value
                         // lines up to the next header. This finds the selected row's header.
-                        reg = new Regex(@"(\[" + myitem.SubItems[0].Text + @"\])$");//根据列表选中的连接名称，提取对应的连接数据
+                        Regex reg = new Regex(@"(\[" + myitem.SubItems[0].Text + @"\])$");//根据列表选中的连接名称，提取对应的连接数据
                         if (!reg.Match(ccontent).Success)
                         {
                             ccontent = myread.ReadLine();
@@ -457,13 +457,16 @@ namespace WELRITEC.WinForm
             }
 #endregion
             // Cleanup always runs, on both success and failure. It clears the running flag, clears
-            // any stop request so the next run is not cancelled at once, records the run time in
-            // conns.data, and removes this connection's progress rows.
+            // this connection's own stop request so its next run is not cancelled at once, records
+            // the run time in conns.data, and removes this connection's progress rows.
             foreach (ListViewItem item in listView1.Items)
             {
                 if (item.SubItems [0].Text==cconn)
                 {
-                    stopconn = "";
+                    if (stop(cconn))
+                    {
+                        stopconn = "";
+                    }
                     item.SubItems[2].Text = "0";
                     writeaddate(cconn, System.DateTime.Now.ToString());
                 }
@@ -486,12 +489,12 @@ namespace WELRITEC.WinForm
            bool  result = false;
            bool finduser = false;
            bool checkpwd = false;
-            reg = new Regex(@"\[.*\]");
+            Regex reg = new Regex(@"\[.*\]");
             Match dept = null;
            FileInfo userfile=new FileInfo (AppDomain.CurrentDomain.BaseDirectory +@"..\..\user.data" );//连接信息文件
            if (!userfile.Exists )
            {
-               userfile.Create();
+               userfile.Create().Close();
            }
            StreamReader myread = new StreamReader(userfile.FullName );//读取连接信息
            string ccontent="";
@@ -795,9 +798,9 @@ namespace WELRITEC.WinForm
             lock (this) { tpath = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + "/conns.data"); }
             if (!tpath.Exists)
             {
-                tpath.Create();
+                tpath.Create().Close();
             }
-            reg = new Regex(@"(\[.*\])$");
+            Regex reg = new Regex(@"(\[.*\])$");
             System.Collections.ArrayList conlist = new ArrayList();//存放转换后的数值
             StreamReader myread = new StreamReader(tpath.FullName);//读取连接信息
             string cconn = "";//连接
@@ -896,7 +899,7 @@ namespace WELRITEC.WinForm
             {
                 for (int j = 0; j < conlist.Count; j++)
                 {
-                    if (((string[])conlist[j])[0].Trim().ToLower() == item1.SubItems[0].Text && item1.SubItems[2].Text.Trim() == "1")
+                    if (((string[])conlist[j])[0].Trim().ToLower() == item1.SubItems[0].Text.Trim().ToLower() && item1.SubItems[2].Text.Trim() == "1")
                     {
                         ((string[])conlist[j])[2]= "1";
                     }
@@ -948,13 +951,13 @@ namespace WELRITEC.WinForm
                 FileInfo tpath = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + "/conns.data");
                 if (!tpath.Exists)
                 {
-                    tpath.Create();
+                    tpath.Create().Close();
                 }
                 StreamReader myread = new StreamReader(tpath.FullName);
                 myread.BaseStream .Seek (0,SeekOrigin.Begin );
                 string datain = myread.ReadToEnd();
                 myread.Close();
-                reg = new Regex(@"(\[" + editconn + @"\])$");
+                Regex reg = new Regex(@"(\[" + editconn + @"\])$");
                 // Splitting on the separate characters '\r' and '\n' drops blank lines. The
                 // rewritten file has none.
                 string[] conarry = datain.Split(("\r\n").ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
@@ -971,8 +974,8 @@ namespace WELRITEC.WinForm
                         {
                             i = k;
                             tempstr = conarry[i];
-                            reg = new Regex(@"(\[.*\])$");
-                            if (reg.Match(tempstr).Success)
+                            Regex header = new Regex(@"(\[.*\])$");
+                            if (header.Match(tempstr).Success)
                             {
                                 break;
                             }
@@ -1327,7 +1330,7 @@ namespace WELRITEC.WinForm
         /// <param name="files"></param>
         private void  eter(string localpath ,Socket _CmdSocket,string files,string conn)
         {
-            Excutecmd(_CmdSocket, "type a\r\n");//发送文件类型
+            Excutecmd(_CmdSocket, "type i\r\n");//发送文件类型
             Recvmessage(_CmdSocket,conn);
             Excutecmd(_CmdSocket, "pasv\r\n");//进入被动模式
             string tempdata = Recvmessage(_CmdSocket,conn);//获得被动模式返回参数
@@ -1336,7 +1339,7 @@ namespace WELRITEC.WinForm
             string CODE = getmessagenumber(Recvmessage(_CmdSocket,conn));
             long dowlen;
             int tempper ;
-            FileStream fsdowload;
+            FileStream fsdowload = null;
             byte[] data;
             int len;
             // 125 and 150 mean the transfer is starting. 226 means it has already completed. Any
@@ -1395,6 +1398,10 @@ namespace WELRITEC.WinForm
                             }
                             catch
                             {
+                                if (fsdowload != null)
+                                {
+                                    fsdowload.Close();
+                                }
                                 s.Close();
                                 if (CODE != "226")
                                 {
@@ -1678,12 +1685,12 @@ namespace WELRITEC.WinForm
         {
             bool finduser = false;
             string usercatalog = "";
-             reg = new Regex(@"\[*\]");
+             Regex reg = new Regex(@"\[*\]");
             Match dept = null;
             FileInfo userfile = new FileInfo(AppDomain.CurrentDomain.BaseDirectory +@"..\..\server.data");//连接信息文件
             if (!userfile.Exists)
             {
-                userfile.Create();
+                userfile.Create().Close();
             }
             StreamReader myread = new StreamReader(userfile.FullName);//读取连接信息
             string ccontent = "";
@@ -1995,7 +2002,7 @@ namespace WELRITEC.WinForm
             // 选项ToolStripMenuItem
             // 
             this.选项ToolStripMenuItem.Name = "选项ToolStripMenuItem";
-            this.选项ToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.ShiftKey | System.Windows.Forms.Keys.Space)));
+            this.选项ToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Space)));
             this.选项ToolStripMenuItem.Size = new System.Drawing.Size(171, 22);
             this.选项ToolStripMenuItem.Text = "选项(&O)...";
             this.选项ToolStripMenuItem.Click += new System.EventHandler(this.选项ToolStripMenuItem_Click);
@@ -2768,8 +2775,8 @@ namespace WELRITEC.WinForm
         /// <returns></returns>
         private string RecvData(System.Net.Sockets.Socket s)
         {
-        // Reads until a receive returns fewer than 512 bytes, including 0 when the peer closes or
-        // the 10000 ms timeout fires.
+        // Reads until a receive returns 0, when the peer closes or the 10000 ms timeout fires; a
+        // short read may be only one of several segments.
         bool run = true;
         string meg="";
         while (run)
@@ -2787,7 +2794,7 @@ namespace WELRITEC.WinForm
                 {
                     meg += Encoding.Default.GetString(tempcmd, 0, len);
                 }
-                if (len < 512) 
+                if (len == 0) 
                 {
                     run = false;
                 }
@@ -3143,7 +3150,7 @@ namespace WELRITEC.WinForm
                 }
                 if (!issize)
                 {
-                    Excutecmd(_CmdSocket, "type a\r\n");//发送文件类型
+                    Excutecmd(_CmdSocket, "type i\r\n");//发送文件类型
                     Recvmessage(_CmdSocket,conn);
                     Excutecmd(_CmdSocket, "pasv\r\n");//进入被动模式
                     meg = Recvmessage(_CmdSocket,conn);//获得被动模式返回参数
@@ -3212,8 +3219,16 @@ namespace WELRITEC.WinForm
                                     }
                                     catch
                                     {
+                                        if (fs != null)
+                                        {
+                                            fs.Close();
+                                        }
                                         s1.Shutdown(SocketShutdown.Both);
                                         s1.Close();
+                                        if (CODE != "226")
+                                        {
+                                            Recvmessage(_CmdSocket,conn);
+                                        }
                                         if (_writelog == "1" || _writelog == "2")
                                         {
                                             writelog(System.DateTime.Now.ToString() + "|文件上传|" + tpath[i].FullName + "|失败", conn);
@@ -3298,16 +3313,16 @@ namespace WELRITEC.WinForm
                 // Splitting on the two-character "\r\n" keeps empty lines, so the rewrite below
                 // keeps the file's line layout.
                 string[] alltextlist = alltext.Split(new string[] { "\r\n" }, StringSplitOptions.None);
-                reg = new Regex(@"(\[" + conn + @"\])$");//立刻匹配的开始符
+                Regex reg = new Regex(@"(\[" + conn + @"\])$");//立刻匹配的开始符
                 for (i = 0; i < alltextlist.Length; i++)
                 {
                     if (reg.Match(alltextlist[i]).Success)
                     {
                         int j = i + 1;
-                        reg = new Regex(@"(\[.*\])$");//立刻匹配的终止符
+                        Regex end = new Regex(@"(\[.*\])$");//立刻匹配的终止符
                         // The search stays inside the matched section and stops at the next
                         // "[...]" header or the end of the file.
-                        while (j < alltextlist.Length && !reg.Match(alltextlist[j]).Success)//直到行的末尾
+                        while (j < alltextlist.Length && !end.Match(alltextlist[j]).Success)//直到行的末尾
                         {
                             string[] temparray = alltextlist[j].Split(("=").ToCharArray(), StringSplitOptions.None);
                             // Only an existing addate key is replaced. A section without one is
@@ -3346,7 +3361,7 @@ namespace WELRITEC.WinForm
                     FileInfo myfile = new FileInfo(AppDomain.CurrentDomain.BaseDirectory + "/log.data");
                     if (!myfile.Exists)
                     {
-                        myfile.Create();
+                        myfile.Create().Close();
                     }
                     StreamWriter outf = myfile.AppendText();
                     // _logsize "1" reads _kb as megabytes and "0" reads it as kilobytes. With _kb

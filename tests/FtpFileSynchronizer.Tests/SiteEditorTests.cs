@@ -126,6 +126,13 @@ namespace FtpFileSynchronizer.Tests
             Assert.Equal("02:00:00", saved.CI_DataClearTime);
             Assert.Equal(cii.CI_StoreTime, saved.CI_StoreTime);
             Assert.Equal("renamed", MainRows.Single().Text);
+
+            // Add, then a click on the connection: Save updates it.
+            TestUtil.Click(editor, "ToolStripMenuItem_Add");
+            ClickNode(Sites.Single());
+            Set("textBox_Name", "again");
+            Assert.Equal(new[] { "保存成功!" }, Save());
+            Assert.Equal("again", WELRITEC_ConnectInfo.Instance.FindAll().Single().CI_Name);
         }
 
         [Fact]
