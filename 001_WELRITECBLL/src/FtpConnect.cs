@@ -80,15 +80,19 @@ namespace WELRITEC.BLL
                 // lh exists only once every parameter has been read.
                 if (lh != null)
                 {
-                    //将速度归0
-                    currentConnectItem.SubItems[2].Text = "0";
+                    //将速度归0，修改表格为上一次运行情况: on the main window's thread (on Mono a list is
+                    // not safe from this one) and in one step, so the timer never finds the row
+                    // stopped and still due
+                    connectList.Invoke(new MethodInvoker(delegate
+                    {
+                        currentConnectItem.SubItems[2].Text = "0";
+                        FtpShare.UpdateConnectRunInfo(cii, currentConnectItem);
+                    }));
                     //位置最后一次运行时间
                     cii.CI_LastRunTime = StringUtil.BuildDateTime(DateTime.Now.ToString());
                     //更新到数据库
                     WELRITEC_ConnectInfo.Instance.Update(cii);
 
-                    //修改表格为上一次运行情况
-                    FtpShare.UpdateConnectRunInfo(cii, currentConnectItem);
                     //处理日志   
                     lh.DealWithLogFileSize();
                     // The final flush runs on every outcome. It writes to file and database only

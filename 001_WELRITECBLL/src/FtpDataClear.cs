@@ -72,9 +72,12 @@ namespace WELRITEC.BLL
                 if (lh != null)
                 {
                     // Sub-items 5 and 6 of the connection row are reset and given the next cleanup
-                    // time, whether or not the cleanup succeeded.
-                    currentConnectItem.SubItems[5].Text = "0";
-                    currentConnectItem.SubItems[6].Text = FtpShare.GetNextDataClearHappenTime(cii);
+                    // time, whether or not the cleanup succeeded, on the main window's thread.
+                    connectList.Invoke(new MethodInvoker(delegate
+                    {
+                        currentConnectItem.SubItems[5].Text = "0";
+                        currentConnectItem.SubItems[6].Text = FtpShare.GetNextDataClearHappenTime(cii);
+                    }));
 
                     lh.DealWithLogFileSize();
 

@@ -1126,6 +1126,13 @@ namespace WELRITEC.BLL
         /// <param name="min">当前进度</param>
         public void ShowProgress(string connName, string fileName, string action, long max, long min)
         {
+            // The job list is changed on the main window's thread: on Mono a list is not safe from
+            // the sync threads.
+            if (jobList.InvokeRequired)
+            {
+                jobList.Invoke(new MethodInvoker(delegate { ShowProgress(connName, fileName, action, max, min); }));
+                return;
+            }
             bool _Exist = false;
             foreach (ListViewItem item in jobList.Items)
             {
@@ -1150,6 +1157,11 @@ namespace WELRITEC.BLL
         /// <param name="id"></param>
         public void DeleteItemFromListView(string id)
         {
+            if (jobList.InvokeRequired)
+            {
+                jobList.Invoke(new MethodInvoker(delegate { DeleteItemFromListView(id); }));
+                return;
+            }
             lh.WriteLog("删除任务区域某条任务");
             foreach (ListViewItem item in jobList.Items)
             {
