@@ -990,7 +990,7 @@ namespace WELRITEC.BLL
         public Socket Createnewsocket()
         {
             //建立数据传送的Socket，以二进制方式传输，文件原样不变
-            sendCommand("type i");
+            setBinaryMode(true);
 
             sendCommand("pasv");
 
