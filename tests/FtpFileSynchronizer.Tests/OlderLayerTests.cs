@@ -20,7 +20,7 @@ namespace FtpFileSynchronizer.Tests
         [Fact]
         public void CheckSavesReloadsAndDeletesThenWaitsForEnter()
         {
-            string dir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "007_WELRITECWinForm", "bin", "Debug"));
+            string dir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "NHibernateCheck", "bin", "Debug"));
             Process p = Process.Start(new ProcessStartInfo("mono", "NHibernateCheck.exe") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true });
             p.StandardInput.WriteLine();
             string output = p.StandardOutput.ReadToEnd();
