@@ -22,22 +22,22 @@ namespace WELRITEC.BLL{
         /// </summary>
         public static WELRITEC_ConnectInfo Instance = new WELRITEC_ConnectInfo();
 
-        public override void Add(WELRITEC.Model.WELRITEC_ConnectInfoInfo welriTec_UserInfo)
+        public override void Add(WELRITEC.Model.WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
         {
-            ParameterChecker.Check(welriTec_UserInfo);
-            base.Add(welriTec_UserInfo);
+            ParameterChecker.Check(welriTec_ConnectInfo);
+            base.Add(welriTec_ConnectInfo);
         }
 
-        public override void Update(WELRITEC.Model.WELRITEC_ConnectInfoInfo welriTec_UserInfo)
+        public override void Update(WELRITEC.Model.WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
         {
-            ParameterChecker.Check(welriTec_UserInfo);
-            base.Update(welriTec_UserInfo);
+            ParameterChecker.Check(welriTec_ConnectInfo);
+            base.Update(welriTec_ConnectInfo);
         }
 
-        public override void Delete(WELRITEC.Model.WELRITEC_ConnectInfoInfo welriTec_UserInfo)
+        public override void Delete(WELRITEC.Model.WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
         {
-            ParameterChecker.Check(welriTec_UserInfo);
-            base.Delete(welriTec_UserInfo);
+            ParameterChecker.Check(welriTec_ConnectInfo);
+            base.Delete(welriTec_ConnectInfo);
         }
 
         public override IList<WELRITEC.Model.WELRITEC_ConnectInfoInfo> FindAll()
@@ -48,12 +48,12 @@ namespace WELRITEC.BLL{
         /// <summary>
         /// Lookups go by primary key only.
         /// </summary>
-        public override WELRITEC.Model.WELRITEC_ConnectInfoInfo FindById(WELRITEC.Model.WELRITEC_ConnectInfoInfo welriTec_UserInfo)
+        public override WELRITEC.Model.WELRITEC_ConnectInfoInfo FindById(WELRITEC.Model.WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
         {
-            ParameterChecker.Check(welriTec_UserInfo);
+            ParameterChecker.Check(welriTec_ConnectInfo);
             //目前仅根据PK来检索(这时 只能根据PK来检索)
 
-            return base.FindById(welriTec_UserInfo);
+            return base.FindById(welriTec_ConnectInfo);
         }
     }
 }

@@ -96,22 +96,22 @@ namespace WELRITEC.BLL
             return base.IsFtpFileInfoOld(cid,name,path,time,size);
         }
 
-        public override void Add(WELRITEC.Model.WELRITEC_FileInfoInfo welriTec_UserInfo)
+        public override void Add(WELRITEC.Model.WELRITEC_FileInfoInfo welriTec_FileInfo)
         {
-            ParameterChecker.Check(welriTec_UserInfo);
-            base.Add(welriTec_UserInfo);
+            ParameterChecker.Check(welriTec_FileInfo);
+            base.Add(welriTec_FileInfo);
         }
 
-        public override void Update(WELRITEC.Model.WELRITEC_FileInfoInfo welriTec_UserInfo)
+        public override void Update(WELRITEC.Model.WELRITEC_FileInfoInfo welriTec_FileInfo)
         {
-            ParameterChecker.Check(welriTec_UserInfo);
-            base.Update(welriTec_UserInfo);
+            ParameterChecker.Check(welriTec_FileInfo);
+            base.Update(welriTec_FileInfo);
         }
 
-        public override void Delete(WELRITEC.Model.WELRITEC_FileInfoInfo welriTec_UserInfo)
+        public override void Delete(WELRITEC.Model.WELRITEC_FileInfoInfo welriTec_FileInfo)
         {
-            ParameterChecker.Check(welriTec_UserInfo);
-            base.Delete(welriTec_UserInfo);
+            ParameterChecker.Check(welriTec_FileInfo);
+            base.Delete(welriTec_FileInfo);
         }
 
         public override IList<WELRITEC.Model.WELRITEC_FileInfoInfo> FindAll()
@@ -122,12 +122,12 @@ namespace WELRITEC.BLL
         /// <summary>
         /// Lookups go by primary key only.
         /// </summary>
-        public override WELRITEC.Model.WELRITEC_FileInfoInfo FindById(WELRITEC.Model.WELRITEC_FileInfoInfo welriTec_UserInfo)
+        public override WELRITEC.Model.WELRITEC_FileInfoInfo FindById(WELRITEC.Model.WELRITEC_FileInfoInfo welriTec_FileInfo)
         {
-            ParameterChecker.Check(welriTec_UserInfo);
+            ParameterChecker.Check(welriTec_FileInfo);
             //目前仅根据PK来检索(这时 只能根据PK来检索)
 
-            return base.FindById(welriTec_UserInfo);
+            return base.FindById(welriTec_FileInfo);
         }
     }
 }

@@ -38,22 +38,22 @@ namespace WELRITEC.BLL
         /// Add, Update, Delete and FindById run ParameterChecker on the entry before the data layer
         /// is called. The other methods forward straight to the base class.
         /// </summary>
-        public override void Add(WELRITEC_LogInfoInfo welriTec_UserInfo)
+        public override void Add(WELRITEC_LogInfoInfo welriTec_LogInfo)
         {
-            ParameterChecker.Check(welriTec_UserInfo);
-            base.Add(welriTec_UserInfo);
+            ParameterChecker.Check(welriTec_LogInfo);
+            base.Add(welriTec_LogInfo);
         }
 
-        public override void Update(WELRITEC_LogInfoInfo welriTec_UserInfo)
+        public override void Update(WELRITEC_LogInfoInfo welriTec_LogInfo)
         {
-            ParameterChecker.Check(welriTec_UserInfo);
-            base.Update(welriTec_UserInfo);
+            ParameterChecker.Check(welriTec_LogInfo);
+            base.Update(welriTec_LogInfo);
         }
 
-        public override void Delete(WELRITEC_LogInfoInfo welriTec_UserInfo)
+        public override void Delete(WELRITEC_LogInfoInfo welriTec_LogInfo)
         {
-            ParameterChecker.Check(welriTec_UserInfo);
-            base.Delete(welriTec_UserInfo);
+            ParameterChecker.Check(welriTec_LogInfo);
+            base.Delete(welriTec_LogInfo);
         }
 
         public override IList<WELRITEC_LogInfoInfo> FindAll()
@@ -61,10 +61,10 @@ namespace WELRITEC.BLL
             return base.FindAll();
         }
 
-        public override WELRITEC_LogInfoInfo FindById(WELRITEC_LogInfoInfo welriTec_UserInfo)
+        public override WELRITEC_LogInfoInfo FindById(WELRITEC_LogInfoInfo welriTec_LogInfo)
         {
-            ParameterChecker.Check(welriTec_UserInfo);
-            return base.FindById(welriTec_UserInfo);
+            ParameterChecker.Check(welriTec_LogInfo);
+            return base.FindById(welriTec_LogInfo);
         }
     }
 }
