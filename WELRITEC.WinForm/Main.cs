@@ -2995,7 +2995,7 @@ namespace WELRITEC.WinForm
         {
             this.listView2.Columns[1].Width = 105;
             options a = new options();
-            _autostart = a.auotstart;
+            _autostart = a.autostart;
             _writelog = a.writelog;
             _logsize = a.logsize;
             _kb = a.LogSizeLimit;
@@ -3579,7 +3579,7 @@ namespace WELRITEC.WinForm
             options myoptions = new options();
             myoptions.ShowDialog();
             // The settings are read back after the dialog closes, whatever button closed it.
-            _autostart = myoptions.auotstart;
+            _autostart = myoptions.autostart;
             _writelog = myoptions.writelog;
             _logsize = myoptions.logsize;
             _kb = myoptions.LogSizeLimit;

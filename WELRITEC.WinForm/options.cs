@@ -14,7 +14,7 @@ namespace WELRITEC.WinForm
         /// The saved values as the main window reads them: the numbers of StartMode, LogMode,
         /// LogUnit and CopyMode, and the log size.
         /// </summary>
-        public string auotstart;
+        public string autostart;
         public string writelog;
         public string logsize;
         public string LogSizeLimit;
@@ -51,7 +51,7 @@ namespace WELRITEC.WinForm
 
         private void SetPublicValues()
         {
-            auotstart = ((int)aci.AC_StartMode).ToString();
+            autostart = ((int)aci.AC_StartMode).ToString();
             writelog = ((int)aci.AC_LogMode).ToString();
             logsize = ((int)aci.AC_LogUnit).ToString();
             LogSizeLimit = aci.AC_LogSize.ToString();
