@@ -102,7 +102,7 @@ namespace WELRITEC.BLL
             //创建一个新的TCP/IP连接
             clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp); //创建Socket实例
 
-            IPHostEntry IpHost = new IPHostEntry();
+            IPHostEntry IpHost;
 
             try
             {
@@ -819,8 +819,7 @@ namespace WELRITEC.BLL
         {
             // Passwords are masked in the log whatever their case.
             lh.WriteLog("[发送命令]->" + (command.StartsWith("pass ", StringComparison.OrdinalIgnoreCase) ? "pass ******" : command));
-            Byte[] cmdBytes = new byte[1024];
-            cmdBytes = Encoding.Default.GetBytes((command + "\r\n").ToCharArray());
+            Byte[] cmdBytes = Encoding.Default.GetBytes(command + "\r\n");
             clientSocket.Send(cmdBytes);
             readReply();
         }
@@ -927,7 +926,7 @@ namespace WELRITEC.BLL
             string owner = _cutSubstringFromStringWithTrim(ref processstr, ' ', 0);
 
             //同属组的人属性
-            string froup = _cutSubstringFromStringWithTrim(ref processstr, ' ', 0);
+            string group = _cutSubstringFromStringWithTrim(ref processstr, ' ', 0);
 
             //文件大小
             f.FI_Size = long.Parse(_cutSubstringFromStringWithTrim(ref processstr, ' ', 0));
@@ -954,13 +953,6 @@ namespace WELRITEC.BLL
             return f;
         }
 
-        /// <summary>
-        /// 裁剪字符串辅助方法
-        /// </summary>
-        /// <param name="s"></param>
-        /// <param name="c"></param>
-        /// <param name="startIndex"></param>
-        /// <returns></returns>
         private bool IsInsideLocalPath(string fileName)
         {
             // An empty local path means the process's current directory. The trailing separator
@@ -974,6 +966,13 @@ namespace WELRITEC.BLL
             return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>
+        /// 裁剪字符串辅助方法
+        /// </summary>
+        /// <param name="s"></param>
+        /// <param name="c"></param>
+        /// <param name="startIndex"></param>
+        /// <returns></returns>
         private string _cutSubstringFromStringWithTrim(ref string s, char c, int startIndex)
         {
             // The separator has to be present; without it IndexOf gives -1 and Substring throws.
@@ -1014,7 +1013,7 @@ namespace WELRITEC.BLL
                     //指定227进入pasv模式打开一个随机端口进行数据连接。
                     string processstr = pasvmesg[pos];
 
-                    string tmpip = processstr.Split(new string[] { "(", ")" }, StringSplitOptions.RemoveEmptyEntries)[1].ToString();
+                    string tmpip = processstr.Split(new string[] { "(", ")" }, StringSplitOptions.RemoveEmptyEntries)[1];
                     // The 227 reply carries h1,h2,h3,h4,p1,p2 in parentheses, and the first four
                     // are the host, e.g. (192,168,1,2,19,137) gives 192.168.1.2. If no 227 line is
                     // found the result is "", and Connect fails.
@@ -1029,7 +1028,7 @@ namespace WELRITEC.BLL
         {
             //定义变量
 
-            int hight = 0;
+            int high = 0;
             int low = 0;
 
             string[] pasvmesg = pasv.Split(new string[] { "\r" }, StringSplitOptions.RemoveEmptyEntries);
@@ -1041,14 +1040,14 @@ namespace WELRITEC.BLL
                     //指定227进入pasv模式打开一个随机端口进行数据连接。
                     string processstr = pasvmesg[pos];
 
-                    string tmpip = processstr.Split(new string[] { "(", ")" }, StringSplitOptions.RemoveEmptyEntries)[1].ToString();
-                    hight = Convert.ToInt32(tmpip.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries)[4]);
+                    string tmpip = processstr.Split(new string[] { "(", ")" }, StringSplitOptions.RemoveEmptyEntries)[1];
+                    high = Convert.ToInt32(tmpip.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries)[4]);
                     low = Convert.ToInt32(tmpip.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries)[5]);
                 }
             }
 
             // Port is p1*256+p2, e.g. 19,137 gives 19*256+137=5001.
-            return hight * 256 + low;
+            return high * 256 + low;
         }
 
         public string getmessagenumber(string meg)
@@ -1104,13 +1103,12 @@ namespace WELRITEC.BLL
         /// <param name="SucceedOrFailed"></param>
         public void ShowBalloontip(string msg, bool SucceedOrFailed)
         {
-            bool _SUCCESSED = true;
             // Shown on the main window's thread: on Mono a balloon tip is a window of its own.
             if (SucceedOrFailed == false)
             {
                 connectList.BeginInvoke(new MethodInvoker(delegate { notifyIcon.ShowBalloonTip(1000, cii.CI_Name, msg, ToolTipIcon.Error); }));
             }
-            else if (SucceedOrFailed == _SUCCESSED)
+            else
             {
                 connectList.BeginInvoke(new MethodInvoker(delegate { notifyIcon.ShowBalloonTip(1000, cii.CI_Name, msg, ToolTipIcon.Info); }));
             }
