@@ -238,16 +238,16 @@ namespace WELRITEC.BLL
             lh.WriteLog("切换到本地目录： " + currentDir);
             DirectoryInfo dir = new DirectoryInfo(currentDir);
             //所有文件
-            FileInfo[] list1 = dir.GetFiles();
+            FileInfo[] files = dir.GetFiles();
             //所有文件夹
-            DirectoryInfo[] list2 = dir.GetDirectories();
+            DirectoryInfo[] dirs = dir.GetDirectories();
 
             //读取本地文件信息
             lh.WriteLog("读取本地目录下最新文件信息!");
             // The relative path is found by removing the root. For example, with root C:\data and
             // folder C:\data\a\b, the result is \a\b. This is stored as FI_Path for the record
             // lookups.
-            IList<WELRITEC_FileInfoInfo> fileList = fh.getFileDetailList(list1, list2, currentDir.Replace(cii.CI_LocalPath, ""));
+            IList<WELRITEC_FileInfoInfo> fileList = fh.getFileDetailList(files, dirs, currentDir.Replace(cii.CI_LocalPath, ""));
 
             //进行比较上传处理
             if (fileList != null)
@@ -346,19 +346,19 @@ namespace WELRITEC.BLL
 
                         //找到相关记录进行更新
                         fs.FI_ID = fileId;
-                        WELRITEC_FileInfoInfo fff = WELRITEC_FileInfo.Instance.FindById(fs);
+                        WELRITEC_FileInfoInfo record = WELRITEC_FileInfo.Instance.FindById(fs);
 
-                        if (fff != null)
+                        if (record != null)
                         {
-                            fff.FI_LocalTime = DateTime.Now.ToString();
-                            fff.FI_RemoteTime = fs.FI_RemoteTime;
-                            fff.FI_Size = fs.FI_Size;
+                            record.FI_LocalTime = DateTime.Now.ToString();
+                            record.FI_RemoteTime = fs.FI_RemoteTime;
+                            record.FI_Size = fs.FI_Size;
                             //同步时间
-                            fff.FI_StoreTime = StringUtil.BuildDateTime(DateTime.Now.ToString());
+                            record.FI_StoreTime = StringUtil.BuildDateTime(DateTime.Now.ToString());
                             // This overwrites the plain Now string set just above, so the stored
                             // local time uses the BuildDateTime format.
-                            fff.FI_LocalTime = fff.FI_StoreTime;
-                            WELRITEC_FileInfo.Instance.Update(fff);
+                            record.FI_LocalTime = record.FI_StoreTime;
+                            WELRITEC_FileInfo.Instance.Update(record);
                         }
                     }
                 }
@@ -451,19 +451,19 @@ namespace WELRITEC.BLL
 
                         //找到相关记录进行更新
                         fs.FI_ID = fileId;
-                        WELRITEC_FileInfoInfo fff = WELRITEC_FileInfo.Instance.FindById(fs);
+                        WELRITEC_FileInfoInfo record = WELRITEC_FileInfo.Instance.FindById(fs);
 
-                        if (fff != null)
+                        if (record != null)
                         {
-                            fff.FI_LocalTime = DateTime.Now.ToString();
-                            fff.FI_RemoteTime = fs.FI_RemoteTime;
-                            fff.FI_Size = fs.FI_Size;
+                            record.FI_LocalTime = DateTime.Now.ToString();
+                            record.FI_RemoteTime = fs.FI_RemoteTime;
+                            record.FI_Size = fs.FI_Size;
                             //同步完成时间
-                            fff.FI_StoreTime = StringUtil.BuildDateTime(DateTime.Now.ToString());
+                            record.FI_StoreTime = StringUtil.BuildDateTime(DateTime.Now.ToString());
                             //远程同步完成时间
-                            fff.FI_RemoteTime = fff.FI_StoreTime;
+                            record.FI_RemoteTime = record.FI_StoreTime;
                             
-                            WELRITEC_FileInfo.Instance.Update(fff);
+                            WELRITEC_FileInfo.Instance.Update(record);
                         }
                     }                    
                 }

@@ -139,7 +139,6 @@ namespace WELRITEC.BLL
         public static WELRITEC_ConnectInfoInfo BuildModelFromListViewItem(ListViewItem item)
         {
             WELRITEC_ConnectInfoInfo model = new WELRITEC_ConnectInfoInfo();
-            model = new WELRITEC_ConnectInfoInfo();
             model.CI_Name = item.SubItems[0].Text;
             model.CI_IP = item.SubItems[1].Text;
             // Column 4 is the value written by UpdateConnectRunInfo.
