@@ -25,7 +25,7 @@ namespace WELRITEC.BLL
         /// Text log buffer; it is only appended to while LogDetailEnable is true, and
         /// WriteLogToFile writes it out whole.
         /// </summary>
-        private StringBuilder sb1;
+        private StringBuilder textLogBuffer;
         /// <summary>
         /// Database log buffer; WriteLogToDB writes every entry, and nothing here removes entries
         /// after a write.
@@ -44,7 +44,7 @@ namespace WELRITEC.BLL
             if (_cii == null) { throw new Exception("传入的FFS_ConnectInfoInfo实例不能为NULL！"); }
             aci = _aci;
             cii = _cii;
-            sb1 = new StringBuilder();
+            textLogBuffer = new StringBuilder();
             lii_arry = new List<WELRITEC_LogInfoInfo>();
             LoadLogCfg();
             
@@ -103,7 +103,7 @@ namespace WELRITEC.BLL
         {
             // Nothing is buffered when detailed logging is off in the config file, so
             // WriteLogToFile then writes only an empty line.
-            if (LogDetailEnable) sb1.Append("[" + cii.CI_Name + "][" + (cii.CI_TransferDirection == TransferDirection.Upload ? "上传" : "下载") + "](" + DateTime.Now.ToString() + ")->" + msg + "\r\n");//如果还要保存成html的话，可以将“\r\n”替换成“<BR>”
+            if (LogDetailEnable) textLogBuffer.Append("[" + cii.CI_Name + "][" + (cii.CI_TransferDirection == TransferDirection.Upload ? "上传" : "下载") + "](" + DateTime.Now.ToString() + ")->" + msg + "\r\n");//如果还要保存成html的话，可以将“\r\n”替换成“<BR>”
         }
 
 
@@ -124,7 +124,7 @@ namespace WELRITEC.BLL
                 m_streamWriter.BaseStream.Seek(0, SeekOrigin.End);
                 // The whole buffer is written but not cleared, so calling this twice writes the
                 // same text twice.
-                m_streamWriter.WriteLine(sb1.ToString());
+                m_streamWriter.WriteLine(textLogBuffer.ToString());
                 m_streamWriter.Flush();
                 fs.Close();
             }
@@ -230,7 +230,7 @@ namespace WELRITEC.BLL
                 XmlNode node = cfgDoc.SelectSingleNode(@"nc:log-configuration/nc:property", nsMgr);
                 // This reads the first property node; only the exact text "true" after trimming
                 // turns detailed logging on.
-                LogDetailEnable = node.InnerText.Trim() == "true" ? true : false;
+                LogDetailEnable = node.InnerText.Trim() == "true";
             }
             catch (Exception ex)
             {

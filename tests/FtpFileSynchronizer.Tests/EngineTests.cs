@@ -253,7 +253,7 @@ namespace FtpFileSynchronizer.Tests
             LogHelper lh = new LogHelper(aci, cii);
             lh.DealWithLogFileSize();
             Assert.Equal(0, new FileInfo(text).Length);
-            Assert.DoesNotContain("处理日志大小时出现异常", TestUtil.Field<StringBuilder>(lh, "sb1").ToString());
+            Assert.DoesNotContain("处理日志大小时出现异常", TestUtil.Field<StringBuilder>(lh, "textLogBuffer").ToString());
 
             LogHelper.WriteAppRunLog("started");
             Assert.Contains("]->started", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "log", "AppRunLog.txt")));
