@@ -119,8 +119,8 @@ namespace WELRITEC.WinForm
         private System.Windows.Forms.ToolStripMenuItem 后台运行ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 前台运行ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 清空日志RToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem 修改ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 删除ToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem 删除ToolStripMenuItem1;
         private System.Windows.Forms.ToolStripMenuItem 停止运行ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 退出QToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 退出ToolStripMenuItem;
@@ -1474,7 +1474,7 @@ namespace WELRITEC.WinForm
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        private void Main_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Every close from the window is cancelled and the form goes to the tray instead.
             e.Cancel = true;
@@ -1487,7 +1487,7 @@ namespace WELRITEC.WinForm
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Form1_Load(object sender, EventArgs e)
+        private void Main_Load(object sender, EventArgs e)
         {
             Systeminit();
             // FtpConnect and FtpDataClear run on worker threads and change listView1 and listView2
@@ -1501,7 +1501,7 @@ namespace WELRITEC.WinForm
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Form1_MinimumSizeChanged(object sender, EventArgs e)
+        private void Main_MinimumSizeChanged(object sender, EventArgs e)
         {
             notifyIcon1.ShowBalloonTip(3000, "提示", "点击此气泡还原窗口", ToolTipIcon.Info);
         }
@@ -1820,8 +1820,8 @@ namespace WELRITEC.WinForm
             this.运行ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.停止运行ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem3 = new System.Windows.Forms.ToolStripSeparator();
+            this.修改ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.删除ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.删除ToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripSeparator();
             this.查看日志ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.清空日志RToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -2257,8 +2257,8 @@ namespace WELRITEC.WinForm
             this.运行ToolStripMenuItem,
             this.停止运行ToolStripMenuItem,
             this.toolStripMenuItem3,
+            this.修改ToolStripMenuItem,
             this.删除ToolStripMenuItem,
-            this.删除ToolStripMenuItem1,
             this.toolStripMenuItem2,
             this.查看日志ToolStripMenuItem,
             this.清空日志RToolStripMenuItem});
@@ -2286,20 +2286,20 @@ namespace WELRITEC.WinForm
             this.toolStripMenuItem3.Name = "toolStripMenuItem3";
             this.toolStripMenuItem3.Size = new System.Drawing.Size(151, 6);
             // 
+            // 修改ToolStripMenuItem
+            // 
+            this.修改ToolStripMenuItem.Name = "修改ToolStripMenuItem";
+            this.修改ToolStripMenuItem.Size = new System.Drawing.Size(154, 22);
+            this.修改ToolStripMenuItem.Text = "修改(&M)";
+            this.修改ToolStripMenuItem.Click += new System.EventHandler(this.修改ToolStripMenuItem_Click);
+            // 
             // 删除ToolStripMenuItem
             // 
+            this.删除ToolStripMenuItem.Image = global::WELRITEC.WinForm.Properties.Resources.delete;
             this.删除ToolStripMenuItem.Name = "删除ToolStripMenuItem";
             this.删除ToolStripMenuItem.Size = new System.Drawing.Size(154, 22);
-            this.删除ToolStripMenuItem.Text = "修改(&M)";
-            this.删除ToolStripMenuItem.Click += new System.EventHandler(this.修改ToolStripMenuItem_Click);
-            // 
-            // 删除ToolStripMenuItem1
-            // 
-            this.删除ToolStripMenuItem1.Image = global::WELRITEC.WinForm.Properties.Resources.delete;
-            this.删除ToolStripMenuItem1.Name = "删除ToolStripMenuItem1";
-            this.删除ToolStripMenuItem1.Size = new System.Drawing.Size(154, 22);
-            this.删除ToolStripMenuItem1.Text = "删除(&D)";
-            this.删除ToolStripMenuItem1.Click += new System.EventHandler(this.删除ToolStripMenuItem_Click);
+            this.删除ToolStripMenuItem.Text = "删除(&D)";
+            this.删除ToolStripMenuItem.Click += new System.EventHandler(this.删除ToolStripMenuItem_Click);
             // 
             // toolStripMenuItem2
             // 
@@ -2454,7 +2454,7 @@ namespace WELRITEC.WinForm
             this.退出QToolStripMenuItem.Text = "退出(&Q)";
             this.退出QToolStripMenuItem.Click += new System.EventHandler(this.退出ToolStripMenuItem_Click);
             // 
-            // Form1
+            // Main
             // 
             this.BackColor = System.Drawing.SystemColors.Control;
             this.ClientSize = new System.Drawing.Size(580, 346);
@@ -2464,12 +2464,12 @@ namespace WELRITEC.WinForm
             this.Controls.Add(this.flowLayoutPanel1);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MainMenuStrip = this.menuStrip1;
-            this.Name = "Form1";
+            this.Name = "Main";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "FTP File Synchronizer V1.0";
-            this.MinimumSizeChanged += new System.EventHandler(this.Form1_MinimumSizeChanged);
-            this.Load += new System.EventHandler(this.Form1_Load);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+            this.MinimumSizeChanged += new System.EventHandler(this.Main_MinimumSizeChanged);
+            this.Load += new System.EventHandler(this.Main_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Main_FormClosing);
             this.flowLayoutPanel1.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             this.panel4.ResumeLayout(false);
@@ -3522,7 +3522,7 @@ namespace WELRITEC.WinForm
         /// <param name="e"></param>
         private void 退出ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Dispose runs before Close. Form1_FormClosing cancels every close, so Close alone
+            // Dispose runs before Close. Main_FormClosing cancels every close, so Close alone
             // would only hide the window.
             this.Dispose();
             this.Close();

@@ -174,7 +174,7 @@ namespace FtpFileSynchronizer.Tests
             using (Dialogs dialogs = new Dialogs())
             {
                 Focus(cii).SubItems[2].Text = "1";
-                TestUtil.Click(main, "删除ToolStripMenuItem1");
+                TestUtil.Click(main, "删除ToolStripMenuItem");
                 Assert.Equal(new[] { "连接正在通信" }, dialogs.Texts);
                 Assert.Equal(2, List.Items.Count);
                 Focus(cii).SubItems[2].Text = "0";
@@ -200,7 +200,7 @@ namespace FtpFileSynchronizer.Tests
             }
             Assert.IsType<ConnectManage>(opened);
             Focus(cii);
-            TestUtil.Click(main, "删除ToolStripMenuItem");
+            TestUtil.Click(main, "修改ToolStripMenuItem");
             ConnectManage editor = Application.OpenForms.OfType<ConnectManage>().Single();
             Assert.Equal(cii.CI_ID, editor.currentConnectID);
             Assert.Equal("edit", TestUtil.Field<TextBox>(editor, "textBox_Name").Text);
