@@ -52,10 +52,10 @@ namespace WELRITEC.WinForm
         /// </summary>
         private string _appchild = "1";
         /// <summary>
-        /// High byte of the next port from Clientport. _Cipmunber2 holds the low byte.
+        /// High byte of the next port from Clientport. _Cipnumber2 holds the low byte.
         /// </summary>
-        private string _Cipmunber1;
-        private string _Cipmunber2;
+        private string _Cipnumber1;
+        private string _Cipnumber2;
         private Regex reg;
         /// <summary>
         /// 应用配置记录，交给每次同步和数据清理
@@ -550,31 +550,31 @@ namespace WELRITEC.WinForm
         /// <returns></returns>
         private string Clientport()
         {
-            // The pair _Cipmunber1/_Cipmunber2 is a port's high and low byte and moves up by one
+            // The pair _Cipnumber1/_Cipnumber2 is a port's high and low byte and moves up by one
             // on each call. When both reach 255 it starts again at 4,0, and the increment below
             // then makes that 4,1, which is port 1025.
-            if (Convert.ToInt32(_Cipmunber1) >= 255 && Convert.ToInt32(_Cipmunber2) >= 255)
+            if (Convert.ToInt32(_Cipnumber1) >= 255 && Convert.ToInt32(_Cipnumber2) >= 255)
             {
-                _Cipmunber1 = "4";
-                _Cipmunber2 = "0";
+                _Cipnumber1 = "4";
+                _Cipnumber2 = "0";
             }
             // The low byte carries into the high byte. Trace from 4,254: the next call gives 4,255
             // (port 1279), and the call after gives 5,0 (port 1280).
-            if (Convert.ToInt32(_Cipmunber2) >= 255)
+            if (Convert.ToInt32(_Cipnumber2) >= 255)
             {
-                _Cipmunber1 = (Convert.ToInt32(_Cipmunber1) + 1).ToString();
-                _Cipmunber2 = "0";
+                _Cipnumber1 = (Convert.ToInt32(_Cipnumber1) + 1).ToString();
+                _Cipnumber2 = "0";
             }
             else
             {
-                _Cipmunber2 = (Convert.ToInt32(_Cipmunber2) + 1).ToString();
+                _Cipnumber2 = (Convert.ToInt32(_Cipnumber2) + 1).ToString();
             }
 
             // The first host address is split on dots, so it has to be an IPv4 address with four
             // parts for the index access below to succeed.
             string ip = Dns.GetHostEntry(Dns.GetHostName()).AddressList[0].ToString();//获得本机远程ip
             string[] iparry = ip.Split(".".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-            return iparry[0] + "," + iparry[1] + "," + iparry[2] + "," + iparry[3] + "," + _Cipmunber1 + "," + _Cipmunber2;
+            return iparry[0] + "," + iparry[1] + "," + iparry[2] + "," + iparry[3] + "," + _Cipnumber1 + "," + _Cipnumber2;
         }
     
         /// <summary>
@@ -781,11 +781,11 @@ namespace WELRITEC.WinForm
         /// </summary>
         private void ShowLogInfo(string cid)
         {
-            LogForm a = new LogForm();
-            a.Show();
+            LogForm mylogform = new LogForm();
+            mylogform.Show();
             foreach (WELRITEC_LogInfoInfo lii in (cid == "" ? WELRITEC_LogInfo.Instance.FindAll() : WELRITEC_LogInfo.Instance.FindByConnectID(cid)))
             {
-                a.listView2.Items.Add(new ListViewItem(new string[] { lii.WELRITEC_ConnectInfoInfo.CI_Name, lii.LI_Time, lii.LI_EventType, lii.LI_EventDes, lii.LI_EventResult == EventResult.Succeed ? "成功" : "失败" }));
+                mylogform.listView2.Items.Add(new ListViewItem(new string[] { lii.WELRITEC_ConnectInfoInfo.CI_Name, lii.LI_Time, lii.LI_EventType, lii.LI_EventDes, lii.LI_EventResult == EventResult.Succeed ? "成功" : "失败" }));
             }
         }
         /// <summary>
@@ -1143,7 +1143,7 @@ namespace WELRITEC.WinForm
                             }
                         }
                         if (issize == false)
-                            eter(localpath, _CmdSocket, filesfolder[3].Trim(),conn);
+                            downloadfile(localpath, _CmdSocket, filesfolder[3].Trim(),conn);
                     }
                 }
             }
@@ -1194,7 +1194,7 @@ namespace WELRITEC.WinForm
                             }
                         }
                         if (issize == false)
-                            eter(localpath, _CmdSocket, filesfolder[8].Trim(),conn);
+                            downloadfile(localpath, _CmdSocket, filesfolder[8].Trim(),conn);
                     }
                 }
             }
@@ -1328,7 +1328,7 @@ namespace WELRITEC.WinForm
         /// 下载文件
         /// </summary>
         /// <param name="files"></param>
-        private void  eter(string localpath ,Socket _CmdSocket,string files,string conn)
+        private void  downloadfile(string localpath ,Socket _CmdSocket,string files,string conn)
         {
             Excutecmd(_CmdSocket, "type i\r\n");//发送文件类型
             Recvmessage(_CmdSocket,conn);
@@ -2949,12 +2949,12 @@ namespace WELRITEC.WinForm
                     }
                     logfile.Close();
 
-                    LogForm a = new LogForm();
-                    a.Show();
+                    LogForm mylogform = new LogForm();
+                    mylogform.Show();
                     for (int i = 0; i < loglist.Count; i++)//连接列表
                     {
                         ListViewItem item = new ListViewItem((string[])loglist[i]);
-                        a.listView2.Items.Add(item);
+                        mylogform.listView2.Items.Add(item);
                     }
 
                 }
@@ -2994,18 +2994,18 @@ namespace WELRITEC.WinForm
         private void Systeminit()
         {
             this.listView2.Columns[1].Width = 105;
-            options a = new options();
-            _autostart = a.autostart;
-            _writelog = a.writelog;
-            _logsize = a.logsize;
-            _kb = a.LogSizeLimit;
-            _appchild = a.appchild;
+            options myoptions = new options();
+            _autostart = myoptions.autostart;
+            _writelog = myoptions.writelog;
+            _logsize = myoptions.logsize;
+            _kb = myoptions.LogSizeLimit;
+            _appchild = myoptions.appchild;
             FtpHelper.currentStopConnectId = "";
             appConfig = WELRITEC_AppConfig.Instance.GetAppConfig();
             // Random.Next has an exclusive upper bound, so the high byte is 4–254 and the low byte
             // is 0–254. The first port from Clientport is therefore at least 4*256 = 1024.
-            _Cipmunber1 = new Random().Next(4, 255).ToString();
-            _Cipmunber2 = new Random().Next(0, 255).ToString(); ;
+            _Cipnumber1 = new Random().Next(4, 255).ToString();
+            _Cipnumber2 = new Random().Next(0, 255).ToString(); ;
         }
         /// <summary>
         /// 时间事件
@@ -3190,7 +3190,7 @@ namespace WELRITEC.WinForm
                                             {
                                                 break;
                                             }
-                                            // Same percent step as in eter, but against the file's
+                                            // Same percent step as in downloadfile, but against the file's
                                             // full length. A 10000-byte file gives a divisor of
                                             // 10000/100+1 = 101 bytes.
                                             if (uplen / (fs.Length / 100 + 1) > tempper)
@@ -3205,7 +3205,7 @@ namespace WELRITEC.WinForm
                                         s1.Close();
                                         System.Threading.Thread.Sleep(500);
                                         delproc(conn);
-                                        // As in eter, a 226 reply already ended the exchange. Any
+                                        // As in downloadfile, a 226 reply already ended the exchange. Any
                                         // other start code has a completion reply still waiting,
                                         // and it has to be read now.
                                         if (CODE != "226")
@@ -3549,15 +3549,15 @@ namespace WELRITEC.WinForm
         /// <param name="e"></param>
         private void 修改ToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ConnectManage a=new ConnectManage();
+            ConnectManage myconnectmanage=new ConnectManage();
             ConnectManage.SetOuterForm(this);
-            a.treeView1.ExpandAll();
+            myconnectmanage.treeView1.ExpandAll();
             foreach (ListViewItem item in this.listView1.Items)
             {
                 if (item.Focused)
                 {
-                    a.currentConnectID = item.SubItems[9].Text.Trim();//用于修改检验
-                    foreach (TreeNode myitem in a.treeView1.Nodes)
+                    myconnectmanage.currentConnectID = item.SubItems[9].Text.Trim();//用于修改检验
+                    foreach (TreeNode myitem in myconnectmanage.treeView1.Nodes)
                     {
                         if (myitem.Text == item.SubItems[0].Text)
                         {
@@ -3567,7 +3567,7 @@ namespace WELRITEC.WinForm
                     }           
                 }
             }
-           a.Show();
+           myconnectmanage.Show();
         }
         /// <summary>
         /// 选项卡菜单
