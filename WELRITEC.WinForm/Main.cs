@@ -176,10 +176,8 @@ namespace WELRITEC.WinForm
             string uptime = "";//上次更新时间
             string cuporown = "";//同步方向
             string cconvert = "";//文件相同是否跳过
-            ListViewItem myitem;
-            foreach (ListViewItem  item in this.listView1.Items)
+            foreach (ListViewItem myitem in this.listView1.Items)
             {
-                myitem = (ListViewItem)item;
                 if (myitem.Focused)
                 {
                      // Column 4 is set to the start time, and column 3 is recomputed from it. This
@@ -286,7 +284,7 @@ namespace WELRITEC.WinForm
             notifyIcon1.ShowBalloonTip(2000, cconn + "信息", "正在连接服务器...", ToolTipIcon.Info);
 #region 开始连接
             Socket _CmdSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-            IPHostEntry host = new IPHostEntry();
+            IPHostEntry host;
             try
             {
                 // Only the first resolved address is used. A failed lookup clears the running flag
@@ -1434,8 +1432,7 @@ namespace WELRITEC.WinForm
         private void Excutecmd(Socket Cmd_Socket, string _Cmd)
         {
 
-            byte[] cmd = new byte[1024];
-            cmd = Encoding.Default.GetBytes(_Cmd);
+            byte[] cmd = Encoding.Default.GetBytes(_Cmd);
             Cmd_Socket.Send(cmd);
         }
         /// <summary>
@@ -1490,9 +1487,9 @@ namespace WELRITEC.WinForm
         private void Main_Load(object sender, EventArgs e)
         {
             Systeminit();
-            // FtpConnect and FtpDataClear run on worker threads and change listView1 and listView2
-            // directly; their balloon tips go through listView1.BeginInvoke. This turns off the
-            // cross-thread check that WinForms otherwise applies when a debugger is attached.
+            // FtpConnect and FtpDataClear run on worker threads; they change listView1 and
+            // listView2 and show their balloon tips through Invoke and BeginInvoke. This turns off
+            // the cross-thread check that WinForms otherwise applies when a debugger is attached.
             Control.CheckForIllegalCrossThreadCalls = false;
             BindConnectInfo();//绑定连接
         }
@@ -2592,7 +2589,6 @@ namespace WELRITEC.WinForm
                 }
                 if (e.ColumnIndex == 0)
                 {
-                    ComponentResourceManager myResources = new ComponentResourceManager(typeof(Main));
                     Image img = WELRITEC.WinForm.Properties.Resources.Migwiz_001;
                     Rectangle r2 = new Rectangle(e.Bounds.X + 5, e.Bounds.Y, e.Bounds.Height + 4, e.Bounds.Height);
                     e.Graphics.DrawImage(img, r2);
@@ -2608,7 +2604,6 @@ namespace WELRITEC.WinForm
                 {
                          if (e.SubItem.Text.Trim()=="1")//绘制列表2
                         {
-                            ComponentResourceManager myResources = new ComponentResourceManager(typeof(Main));
                             Image img = WELRITEC.WinForm.Properties.Resources.start;
                             Rectangle r2 = new Rectangle(e.SubItem.Bounds.X + 5, e.SubItem.Bounds.Y, e.SubItem.Bounds.Height, e.SubItem.Bounds.Height);
                             
@@ -2617,19 +2612,12 @@ namespace WELRITEC.WinForm
                         }
                         else
                         {
-                            ComponentResourceManager myResources = new ComponentResourceManager(typeof(Main));
                             Image img = WELRITEC.WinForm.Properties.Resources.stop;
                             Rectangle r2 = new Rectangle(e.SubItem.Bounds.X + 5, e.SubItem.Bounds.Y, e.SubItem.Bounds.Height, e.SubItem.Bounds.Height);
                             e.Graphics.DrawImage(img, r2);
                         }
 
                     }
-                int tempwidth = 0;
-                for (int i = 0; i < e.Item.SubItems.Count; i++)
-                {
-                    tempwidth += e.Item.SubItems[i].Bounds.Width;
-                }
-
                 Rectangle r = new Rectangle(e.Item.SubItems[0].Bounds.X + 20, e.Item.SubItems[0].Bounds.Y, e.Item.Bounds.Width - 20, e.Item.Bounds.Height);
                 e.DrawFocusRectangle(r);
 
@@ -2736,13 +2724,6 @@ namespace WELRITEC.WinForm
                  // The number before '/' is used as a pixel width inside a 100-pixel frame, so
                  // "37/100" draws a 37-pixel bar. The text must start with an integer.
                  e.Graphics.FillRectangle(Brushes.Red, e.SubItem.Bounds.X + 6, e.SubItem.Bounds.Y + 1, Convert.ToInt32(e.Item.SubItems[1].Text.Split(("/").ToCharArray(),StringSplitOptions .RemoveEmptyEntries)[0]), e.Item.Bounds.Height - 2);
-
-                    int tempwidth = 0;
-                    for (int i = 0; i < e.Item.SubItems.Count; i++)
-                    {
-                        tempwidth += e.Item.SubItems[i].Bounds.Width;
-                    }
-                    r2 = new Rectangle(e.Item.SubItems[0].Bounds.X + 20, e.Item.SubItems[0].Bounds.Y, e.Item.Bounds.Width - 20, e.Item.Bounds.Height);
 
                 }
                 else
@@ -3005,7 +2986,7 @@ namespace WELRITEC.WinForm
             // Random.Next has an exclusive upper bound, so the high byte is 4–254 and the low byte
             // is 0–254. The first port from Clientport is therefore at least 4*256 = 1024.
             _Cipnumber1 = new Random().Next(4, 255).ToString();
-            _Cipnumber2 = new Random().Next(0, 255).ToString(); ;
+            _Cipnumber2 = new Random().Next(0, 255).ToString();
         }
         /// <summary>
         /// 时间事件
@@ -3428,7 +3409,7 @@ namespace WELRITEC.WinForm
                     else
                     {
                         toolStripMenuItem14.Enabled = true;
-                        toolStripMenuItem13.Enabled = false; ;
+                        toolStripMenuItem13.Enabled = false;
                     }
                 }
             }
