@@ -704,41 +704,41 @@ namespace WELRITEC.WinForm
 
         private void radioButton_TimeSpace_CheckedChanged(object sender, EventArgs e)
         {
-            // disEnable is true in interval mode, which disables the time-point boxes and labels
-            // and enables the interval ones. The time-point handler below mirrors this, so
-            // whichever fires last, the result is the same.
-            bool disEnable = this.radioButton_TimeSpace.Checked;
-            this.comboBox_TimePoint_Hour.Enabled = !disEnable;
-            this.comboBox_TimePoint_Minute.Enabled = !disEnable;
-            this.comboBox_TimePoint_Second.Enabled = !disEnable;
-            this.label_TimePoint_Hour.Enabled = !disEnable;
-            this.label_TimePoint_Minute.Enabled = !disEnable;
-            this.label_TimePoint_Second.Enabled = !disEnable;
+            // In interval mode the time-point boxes and labels are disabled and the interval ones
+            // enabled. The time-point handler below mirrors this, so whichever fires last, the
+            // result is the same.
+            bool timeSpaceChecked = this.radioButton_TimeSpace.Checked;
+            this.comboBox_TimePoint_Hour.Enabled = !timeSpaceChecked;
+            this.comboBox_TimePoint_Minute.Enabled = !timeSpaceChecked;
+            this.comboBox_TimePoint_Second.Enabled = !timeSpaceChecked;
+            this.label_TimePoint_Hour.Enabled = !timeSpaceChecked;
+            this.label_TimePoint_Minute.Enabled = !timeSpaceChecked;
+            this.label_TimePoint_Second.Enabled = !timeSpaceChecked;
 
-            this.comboBox_TimeSpace_Hour.Enabled = disEnable;
-            this.comboBox_TimeSpace_Minute.Enabled = disEnable;
-            this.comboBox_TimeSpace_Second.Enabled = disEnable;
-            this.label_TimeSpace_Hour.Enabled=disEnable;
-            this.label_TimeSpace_Minute.Enabled =disEnable;
-            this.label_TimeSpace_Second.Enabled = disEnable;
+            this.comboBox_TimeSpace_Hour.Enabled = timeSpaceChecked;
+            this.comboBox_TimeSpace_Minute.Enabled = timeSpaceChecked;
+            this.comboBox_TimeSpace_Second.Enabled = timeSpaceChecked;
+            this.label_TimeSpace_Hour.Enabled=timeSpaceChecked;
+            this.label_TimeSpace_Minute.Enabled =timeSpaceChecked;
+            this.label_TimeSpace_Second.Enabled = timeSpaceChecked;
         }
 
         private void radioButton_TimePoint_CheckedChanged(object sender, EventArgs e)
         {
-            bool disEnable = this.radioButton_TimePoint.Checked;
-            this.comboBox_TimePoint_Hour.Enabled = disEnable;
-            this.comboBox_TimePoint_Minute.Enabled = disEnable;
-            this.comboBox_TimePoint_Second.Enabled = disEnable;
-            this.label_TimePoint_Hour.Enabled = disEnable;
-            this.label_TimePoint_Minute.Enabled = disEnable;
-            this.label_TimePoint_Second.Enabled = disEnable;
+            bool timePointChecked = this.radioButton_TimePoint.Checked;
+            this.comboBox_TimePoint_Hour.Enabled = timePointChecked;
+            this.comboBox_TimePoint_Minute.Enabled = timePointChecked;
+            this.comboBox_TimePoint_Second.Enabled = timePointChecked;
+            this.label_TimePoint_Hour.Enabled = timePointChecked;
+            this.label_TimePoint_Minute.Enabled = timePointChecked;
+            this.label_TimePoint_Second.Enabled = timePointChecked;
 
-            this.comboBox_TimeSpace_Hour.Enabled = !disEnable;
-            this.comboBox_TimeSpace_Minute.Enabled = !disEnable;
-            this.comboBox_TimeSpace_Second.Enabled = !disEnable;
-            this.label_TimeSpace_Hour.Enabled = !disEnable;
-            this.label_TimeSpace_Minute.Enabled = !disEnable;
-            this.label_TimeSpace_Second.Enabled = !disEnable;
+            this.comboBox_TimeSpace_Hour.Enabled = !timePointChecked;
+            this.comboBox_TimeSpace_Minute.Enabled = !timePointChecked;
+            this.comboBox_TimeSpace_Second.Enabled = !timePointChecked;
+            this.label_TimeSpace_Hour.Enabled = !timePointChecked;
+            this.label_TimeSpace_Minute.Enabled = !timePointChecked;
+            this.label_TimeSpace_Second.Enabled = !timePointChecked;
         }
         /// <summary>
         /// 窗体显示数据清理操作区域
