@@ -14,7 +14,7 @@ namespace WELRITEC.WinForm
         private static void Main()
         {
 
-            String sessionid = "";
+            String fileid = "";
 
             Config.XmlConfigurator.Configure();
 
@@ -47,14 +47,14 @@ namespace WELRITEC.WinForm
                 fii.FI_RemoteTime = Convert.ToDateTime("2008-03-04 12:12:12");
                 fii.FI_LocalTime = Convert.ToDateTime("2008-07-26 23:23:11"); 
 
-                sessionid = fii.FI_ID;
+                fileid = fii.FI_ID;
                 session.Save(fii);
                 // Without this flush the insert may never be written before the session is
                 // disposed, and the reload in a new session would find nothing.
                 session.Flush();
 
-                Console.WriteLine("The FileInfo object was assigned an ID of " + sessionid + "!");
-                Debug.Assert(!String.IsNullOrEmpty(sessionid), "The Id should have been returned.");
+                Console.WriteLine("The FileInfo object was assigned an ID of " + fileid + "!");
+                Debug.Assert(!String.IsNullOrEmpty(fileid), "The Id should have been returned.");
             }
             finally
             {
@@ -65,12 +65,12 @@ namespace WELRITEC.WinForm
             try
             {
                 //Test to load an object from the database
-                Console.WriteLine("Attempting to reload FileInfo with ID " + sessionid + "...");
+                Console.WriteLine("Attempting to reload FileInfo with ID " + fileid + "...");
 
                 // Get returns null if the row is missing, so the assert below would throw a
                 // NullReferenceException rather than fail cleanly.
-                WELRITEC_FileInfoInfo fii = (WELRITEC_FileInfoInfo)session.Get(Type.GetType("WELRITEC.Entity.WELRITEC_FileInfoInfo, WELRITEC.Entity"), sessionid);
-                Debug.Assert(fii.FI_ID == sessionid, "The wrong Id field was returned.");
+                WELRITEC_FileInfoInfo fii = (WELRITEC_FileInfoInfo)session.Get(Type.GetType("WELRITEC.Entity.WELRITEC_FileInfoInfo, WELRITEC.Entity"), fileid);
+                Debug.Assert(fii.FI_ID == fileid, "The wrong Id field was returned.");
                 Console.WriteLine("The user was reloaded successfully!");
             }
             finally
@@ -86,13 +86,13 @@ namespace WELRITEC.WinForm
                 WELRITEC_FileInfoInfo fii;
                 // Load can return a proxy without hitting the database; Delete then needs only the
                 // id to remove the row.
-                fii = (WELRITEC_FileInfoInfo)session.Load(Type.GetType("WELRITEC.Entity.WELRITEC_FileInfoInfo, WELRITEC.Entity"), sessionid);
+                fii = (WELRITEC_FileInfoInfo)session.Load(Type.GetType("WELRITEC.Entity.WELRITEC_FileInfoInfo, WELRITEC.Entity"), fileid);
                 session.Delete(fii);
 
                 try
                 {
                     Console.WriteLine("Confirming the FileInfo record is deleted...");
-                    WELRITEC_FileInfoInfo fii2 = (WELRITEC_FileInfoInfo)session.Get(Type.GetType("WELRITEC.Entity.WELRITEC_FileInfoInfo, WELRITEC.Entity"), sessionid);
+                    WELRITEC_FileInfoInfo fii2 = (WELRITEC_FileInfoInfo)session.Get(Type.GetType("WELRITEC.Entity.WELRITEC_FileInfoInfo, WELRITEC.Entity"), fileid);
                     // Get here finds the instance already marked deleted in this session: older
                     // NHibernate throws ObjectDeletedException, NHibernate 5 returns null. Only a
                     // returned instance means the delete was not seen.
