@@ -25,10 +25,6 @@ namespace WELRITEC.BLL
 
             try
             {
-                //创建xml的命名域
-                XmlNamespaceManager namespaceManager = new XmlNamespaceManager(document.NameTable);
-                //加载命名空间
-                namespaceManager.AddNamespace("nc", "urn:log4net-configuration-2.2");
                 //加载指定的log4net配置文件
                 document.Load("cfg\\log4net.cfg.xml");
             }
