@@ -37,15 +37,13 @@ namespace WELRITEC.DAL
         /// <returns></returns>
         public virtual IList<WELRITEC_FileInfoInfo> GetFtpFileInfoForTimeOut(String cid, String dt)
         {
-            IList<WELRITEC_FileInfoInfo> welriTecInfoFileInfo = new List<WELRITEC_FileInfoInfo>();
             ISession session = SessionPool.Fetch();
             try
             {
                 IQuery query = session.CreateQuery("from  WELRITEC_FileInfoInfo where CI_ID = :cid and  datetime(FI_StoreTime) < datetime(:dt)");
                 query.SetString("cid", cid);
                 query.SetString("dt", StringUtil.BuildDateTime(dt));
-                welriTecInfoFileInfo = query.List<WELRITEC_FileInfoInfo>();
-                return welriTecInfoFileInfo;
+                return query.List<WELRITEC_FileInfoInfo>();
             }
             finally
             {

@@ -176,14 +176,11 @@ namespace WELRITEC.DAL
         /// <returns>IList<WELRITEC_LogInfoInfo></returns>
         public virtual IList<WELRITEC_LogInfoInfo> FindAll()
         {
-            // This empty list is replaced by the query result and serves only as a placeholder.
-            IList<WELRITEC_LogInfoInfo> welriTec_LogInfos = new List<WELRITEC_LogInfoInfo>();
             ISession session = SessionPool.Fetch();
             try
             {
                 IQuery query = session.CreateQuery("from  WELRITEC_LogInfoInfo");
-                welriTec_LogInfos = query.List<WELRITEC_LogInfoInfo>();
-                return welriTec_LogInfos;
+                return query.List<WELRITEC_LogInfoInfo>();
             }
             finally
             {
