@@ -1460,7 +1460,6 @@ namespace WELRITEC.WinForm
                 {
                     result = 2;
                 }
-                au = tpath.Attributes.ToString();
                 return result;
             }
             else
@@ -2876,7 +2875,7 @@ namespace WELRITEC.WinForm
                     // Splitting on both '(' and ')' leaves the text inside the brackets at index
                     // 1. For "227 Entering Passive Mode (10,0,0,5,19,137)" that is
                     // "10,0,0,5,19,137".
-                    string  serverip = tempstr[i].Split(("()").ToCharArray(), StringSplitOptions.RemoveEmptyEntries)[1].ToString();
+                    string  serverip = tempstr[i].Split(("()").ToCharArray(), StringSplitOptions.RemoveEmptyEntries)[1];
                     port1 = Convert.ToInt32(serverip.Split((",").ToCharArray(), StringSplitOptions.RemoveEmptyEntries)[4]);
                     port2 = Convert.ToInt32(serverip.Split((",").ToCharArray(), StringSplitOptions.RemoveEmptyEntries)[5]);
                 }
