@@ -22,7 +22,7 @@ namespace WELRITEC.BLL{
         /// </summary>
         /// <returns>返回AppConfig配置实例对象</returns>
 
-        public WELRITEC.Model.WELRITEC_AppConfigInfo GetAppConfig()
+        public WELRITEC_AppConfigInfo GetAppConfig()
         {
             IList<WELRITEC_AppConfigInfo> fis = Instance.FindAll();
             if (fis != null && fis.Count > 0)
@@ -36,30 +36,30 @@ namespace WELRITEC.BLL{
         }
 
 
-        public override void Add(WELRITEC.Model.WELRITEC_AppConfigInfo welriTec_AppConfig)
+        public override void Add(WELRITEC_AppConfigInfo welriTec_AppConfig)
         {
             ParameterChecker.Check(welriTec_AppConfig);
             base.Add(welriTec_AppConfig);
         }
 
-        public override void Update(WELRITEC.Model.WELRITEC_AppConfigInfo welriTec_AppConfig)
+        public override void Update(WELRITEC_AppConfigInfo welriTec_AppConfig)
         {
             ParameterChecker.Check(welriTec_AppConfig);
             base.Update(welriTec_AppConfig);
         }
 
-        public override void Delete(WELRITEC.Model.WELRITEC_AppConfigInfo welriTec_AppConfig)
+        public override void Delete(WELRITEC_AppConfigInfo welriTec_AppConfig)
         {
             ParameterChecker.Check(welriTec_AppConfig);
             base.Delete(welriTec_AppConfig);
         }
 
-        public override IList<WELRITEC.Model.WELRITEC_AppConfigInfo> FindAll()
+        public override IList<WELRITEC_AppConfigInfo> FindAll()
         {
             return base.FindAll();
         }
 
-        public override WELRITEC.Model.WELRITEC_AppConfigInfo FindById(WELRITEC.Model.WELRITEC_AppConfigInfo welriTec_AppConfig)
+        public override WELRITEC_AppConfigInfo FindById(WELRITEC_AppConfigInfo welriTec_AppConfig)
         {
             ParameterChecker.Check(welriTec_AppConfig);
             //目前仅根据PK来检索(这时 只能根据PK来检索)

@@ -22,25 +22,25 @@ namespace WELRITEC.BLL{
         /// </summary>
         public static WELRITEC_ConnectInfo Instance = new WELRITEC_ConnectInfo();
 
-        public override void Add(WELRITEC.Model.WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
+        public override void Add(WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
         {
             ParameterChecker.Check(welriTec_ConnectInfo);
             base.Add(welriTec_ConnectInfo);
         }
 
-        public override void Update(WELRITEC.Model.WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
+        public override void Update(WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
         {
             ParameterChecker.Check(welriTec_ConnectInfo);
             base.Update(welriTec_ConnectInfo);
         }
 
-        public override void Delete(WELRITEC.Model.WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
+        public override void Delete(WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
         {
             ParameterChecker.Check(welriTec_ConnectInfo);
             base.Delete(welriTec_ConnectInfo);
         }
 
-        public override IList<WELRITEC.Model.WELRITEC_ConnectInfoInfo> FindAll()
+        public override IList<WELRITEC_ConnectInfoInfo> FindAll()
         {
             return base.FindAll();
         }
@@ -48,7 +48,7 @@ namespace WELRITEC.BLL{
         /// <summary>
         /// Lookups go by primary key only.
         /// </summary>
-        public override WELRITEC.Model.WELRITEC_ConnectInfoInfo FindById(WELRITEC.Model.WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
+        public override WELRITEC_ConnectInfoInfo FindById(WELRITEC_ConnectInfoInfo welriTec_ConnectInfo)
         {
             ParameterChecker.Check(welriTec_ConnectInfo);
             //目前仅根据PK来检索(这时 只能根据PK来检索)

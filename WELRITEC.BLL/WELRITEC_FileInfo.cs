@@ -96,25 +96,25 @@ namespace WELRITEC.BLL
             return base.IsFtpFileInfoOld(cid,name,path,time,size);
         }
 
-        public override void Add(WELRITEC.Model.WELRITEC_FileInfoInfo welriTec_FileInfo)
+        public override void Add(WELRITEC_FileInfoInfo welriTec_FileInfo)
         {
             ParameterChecker.Check(welriTec_FileInfo);
             base.Add(welriTec_FileInfo);
         }
 
-        public override void Update(WELRITEC.Model.WELRITEC_FileInfoInfo welriTec_FileInfo)
+        public override void Update(WELRITEC_FileInfoInfo welriTec_FileInfo)
         {
             ParameterChecker.Check(welriTec_FileInfo);
             base.Update(welriTec_FileInfo);
         }
 
-        public override void Delete(WELRITEC.Model.WELRITEC_FileInfoInfo welriTec_FileInfo)
+        public override void Delete(WELRITEC_FileInfoInfo welriTec_FileInfo)
         {
             ParameterChecker.Check(welriTec_FileInfo);
             base.Delete(welriTec_FileInfo);
         }
 
-        public override IList<WELRITEC.Model.WELRITEC_FileInfoInfo> FindAll()
+        public override IList<WELRITEC_FileInfoInfo> FindAll()
         {
             return base.FindAll();
         }
@@ -122,7 +122,7 @@ namespace WELRITEC.BLL
         /// <summary>
         /// Lookups go by primary key only.
         /// </summary>
-        public override WELRITEC.Model.WELRITEC_FileInfoInfo FindById(WELRITEC.Model.WELRITEC_FileInfoInfo welriTec_FileInfo)
+        public override WELRITEC_FileInfoInfo FindById(WELRITEC_FileInfoInfo welriTec_FileInfo)
         {
             ParameterChecker.Check(welriTec_FileInfo);
             //目前仅根据PK来检索(这时 只能根据PK来检索)

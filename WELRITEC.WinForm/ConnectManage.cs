@@ -57,7 +57,7 @@ namespace WELRITEC.WinForm
         /// This is the record in the editor. It is null in add mode. AddConnectInfo inserts only
         /// while it is null, and UpdateConnectInfo writes only while it is not.
         /// </summary>
-        private WELRITEC.Model.WELRITEC_ConnectInfoInfo currentEditModel;
+        private WELRITEC_ConnectInfoInfo currentEditModel;
         private Label label_TimeSpace_Hour;
         private Label label_TimeSpace_Minute;
         private Label label_TimeSpace_Second;
@@ -307,7 +307,7 @@ namespace WELRITEC.WinForm
         private void GetConnectInfo(string id)
         {
             // Only CI_ID is filled for the lookup. The result replaces the whole model.
-            currentEditModel = new WELRITEC.Model.WELRITEC_ConnectInfoInfo();
+            currentEditModel = new WELRITEC_ConnectInfoInfo();
             currentEditModel.CI_ID = id;
 
             currentEditModel = WELRITEC.BLL.WELRITEC_ConnectInfo.Instance.FindById(currentEditModel);
