@@ -42,6 +42,9 @@ namespace WELRITEC.BLL
 
         private string reply;
 
+        // Replies read past the one readLine returned, on the same control socket.
+        private string pendingReply = "";
+
         private byte[] buffer = null;
 
 
@@ -101,6 +104,7 @@ namespace WELRITEC.BLL
 
             //创建一个新的TCP/IP连接
             clientSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp); //创建Socket实例
+            pendingReply = "";
 
             IPHostEntry IpHost;
 
@@ -758,9 +762,31 @@ namespace WELRITEC.BLL
         /// <returns></returns>
         public string readLine()
         {
-            string strT = "";
+            string strT = pendingReply;
+            pendingReply = "";
             while (true)
             {
+                // The reply ends at its first full line, or, when that line's code is followed by
+                // '-' (e.g. "230-Welcome"), at the first line that starts with the same code and a
+                // space. That line is returned without its "\n"; what was read after it, such as
+                // the 226 that came in one read with a 150, is kept for the next call.
+                string code = null;
+                int start = 0;
+                int end;
+                while ((end = strT.IndexOf('\n', start)) >= 0)
+                {
+                    string line = strT.Substring(start, end - start);
+                    if (code == null && line.Length > 3 && line[3] == '-')
+                    {
+                        code = line.Substring(0, 3);
+                    }
+                    else if (code == null || line.StartsWith(code + " "))
+                    {
+                        pendingReply = strT.Substring(end + 1);
+                        return line;
+                    }
+                    start = end + 1;
+                }
                 byte[] receive = new byte[512];
                 // The timeout is set on every loop pass; one receive blocks at most 2 minutes, and
                 // a timeout returns "".
@@ -775,39 +801,12 @@ namespace WELRITEC.BLL
                     lh.WriteLog("服务器未响应", "超时退出！" + err.Message, EventResult.Fail);
                     return "";
                 }
-                strT += Encoding.Default.GetString(receive, 0, iRx);
-
-                // A short read is taken as the end of the reply. Of a multi-line reply only the
-                // last full line is kept, since the text ends with "\n" and the final split
-                // element is empty.
-                if (iRx < receive.Length)
+                // A closed connection returns the unfinished last line, "" if there is none.
+                if (iRx == 0)
                 {
-                    try
-                    {
-                        char[] seperator = { '\n' };
-                        string[] tt = strT.Split(seperator);
-                        if (strT.Length > 2)
-                        {
-                            strT = tt[tt.Length - 2];
-                        }
-                        else
-                        {
-                            strT = tt[0];
-                        }
-                        // A code followed by '-' marks a continuation line, e.g. "230-Welcome", so
-                        // reading goes on until a "230 " line arrives. A line shorter than four
-                        // characters throws and is returned unchanged by the empty catch.
-                        if (!strT.Substring(3, 1).Equals(" "))
-                        {
-                            return readLine();
-                        }
-                    }
-                    catch
-                    {// 主要对付一些BT超长的情况
- 
-                    }
-                    return strT;
+                    return strT.Substring(start);
                 }
+                strT += Encoding.Default.GetString(receive, 0, iRx);
             }
         }
 

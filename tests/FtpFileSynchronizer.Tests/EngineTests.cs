@@ -294,7 +294,7 @@ namespace FtpFileSynchronizer.Tests
         }
 
         [Fact]
-        public void ListingIsReadToItsEndPastTheTotalLineAndAFailedParseLeavesTheRepliesInStep()
+        public void ListingIsReadToItsEndPastTheTotalLineAndAFailedParseOrRepliesInOneReadLeaveTheRepliesInStep()
         {
             using (ListingServer server = new ListingServer())
             {
@@ -308,6 +308,12 @@ namespace FtpFileSynchronizer.Tests
                 Assert.Equal(new[] { "big.iso", "a.txt" }, files.Select(f => f.FI_Name));
                 Assert.Equal(3000000000L, files[0].FI_Size);
                 Assert.ThrowsAny<FormatException>(() => fh.getFileDetailList("", "/pub"));
+                // Its 150 and 226 in one read: the 226 is kept for the listing's end, not waited for.
+                server.RepliesInOneSend = true;
+                server.Listings.Enqueue(new[] { "-rw-r--r-- 1 ftp ftp 5 Jan 29  2024 c.txt\r\n" });
+                System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+                Assert.Equal(new[] { "c.txt" }, fh.getFileDetailList("", "/pub").Select(f => f.FI_Name));
+                Assert.InRange(watch.Elapsed.TotalSeconds, 0, 30);
                 Assert.True(fh.chdir("sub"));
                 fh.close();
             }

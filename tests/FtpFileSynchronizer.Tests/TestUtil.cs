@@ -182,11 +182,13 @@ namespace FtpFileSynchronizer.Tests
 
     /// <summary>
     /// A one-client FTP server on 127.0.0.1 that accepts any login and answers each LIST with the
-    /// next listing of Listings, written part by part a moment apart, then 226.
+    /// next listing of Listings, written part by part a moment apart, then 226; with
+    /// RepliesInOneSend, the listing first, then its 150 and 226 in one send.
     /// </summary>
     public class ListingServer : IDisposable
     {
         public readonly Queue<string[]> Listings = new Queue<string[]>();
+        public bool RepliesInOneSend;
         private readonly TcpListener control = new TcpListener(IPAddress.Loopback, 0);
 
         public int Port { get { return ((IPEndPoint)control.LocalEndpoint).Port; } }
@@ -223,7 +225,7 @@ namespace FtpFileSynchronizer.Tests
                         }
                         else if (command == "LIST")
                         {
-                            reply("150 listing");
+                            if (!RepliesInOneSend) reply("150 listing");
                             using (Socket transfer = data.AcceptSocket())
                             {
                                 foreach (string part in Listings.Dequeue())
@@ -233,7 +235,7 @@ namespace FtpFileSynchronizer.Tests
                                 }
                             }
                             data.Stop();
-                            reply("226 done");
+                            reply(RepliesInOneSend ? "150 listing\r\n226 done" : "226 done");
                         }
                         else reply("200 ok");
                     }
